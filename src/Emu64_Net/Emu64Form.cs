@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using System.Security.Cryptography;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+
+
+
+namespace Emu64_Net
+{
+    // Event Handler
+    public delegate void FormUpdateHandler(int FormUpdateRate);
+}
