@@ -6,6 +6,14 @@ using System.Windows.Forms;
 
 internal class Module1
 {
+// Merkt sich, ob die virtuelle Tastatur vor dem Aufzeichnen der Tastenbelegung sichtbar war
+public static bool rt;
+
+public static void Sleep(uint milliseconds)
+{
+    System.Threading.Thread.Sleep((int)milliseconds);
+}
+
 [DllImport("c64.dll", EntryPoint="GetC64RAMPointer")]
 public static extern unsafe byte* GetC64RAMPointer();
 
@@ -529,7 +537,7 @@ public static extern string GetD64Name();
 public static extern bool CreateDiskImage(string filename, string diskname, string diskid);
 
 [STAThread]
-internal static int main(string[] args)
+internal static int Main(string[] args)
 {
     Application.EnableVisualStyles();
     Application.SetCompatibleTextRenderingDefault(false);

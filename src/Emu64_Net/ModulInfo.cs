@@ -1,4 +1,4 @@
-namespace Emu64_Net {
+namespace C64 {
     public class ModulInfo {
         public string Name;
         public string Version;

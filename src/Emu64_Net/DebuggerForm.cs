@@ -1,0 +1,13 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Emu64_Net
+{
+    public class DebuggerForm : Form
+    {
+        public void Animation_Stop()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Emu64_Net
+{
+    public class FloppyForm : Form
+    {
+        public Lan64Form lan64form;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Emu64_Net
+{
+    public class SpeedCtrlForm : Form
+    {
+    }
+}
