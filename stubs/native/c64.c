@@ -331,3 +331,17 @@ EXPORT unsigned char GetAktScancode(void)
 
 EXPORT void EnableExtKeyhook(int status)
 {}
+
+/* ==================== SETUP (issue 7) ==================== */
+static int SoundSampleRate = 44100, SoundPufferTime = 100;
+static unsigned short StereoSidIO = 0xD420;
+
+EXPORT void SetSoundParameter(int samplerate, int puffertime)
+{ SoundSampleRate = samplerate; SoundPufferTime = puffertime; }
+
+EXPORT void SetStereoSidIO(unsigned short adresse)
+{ StereoSidIO = adresse; }
+
+/* this machine has no joysticks */
+EXPORT int GetJoyAnzahl(void)
+{ return 0; }
