@@ -111,9 +111,9 @@ namespace Emu64Tests
             SetReg("GB64GameDownloadLocal", Emu64Test.DataDir);
             var form = Emu64Test.StartMainForm();
             string shown = null;
-            OnModal(f => { shown = f.GetType().Name; f.Close(); });
+            OnModal(f => { shown = Get<string>(f, "msgbox_text"); f.Close(); });
             Emu64Test.Call(form, "mGamebase_Click", null, null);
-            Assert.Equal("MessageBoxForm", shown);
+            Assert.Equal("Der Pfad zur GameBase Datenbank stimmt nicht mehr.\nÜberprüfen Sie bitte ihre Einstellungen.", shown);
             Assert.Null(Get<GameBaseForm>(form, "gamebase_form"));
             Reset(form);
         }

@@ -334,13 +334,13 @@ EXPORT void EnableExtKeyhook(int status)
 
 /* ==================== SETUP (issue 7) ==================== */
 static int SoundSampleRate = 44100, SoundPufferTime = 100;
-static unsigned short StereoSidIO = 0xD420;
 
 EXPORT void SetSoundParameter(int samplerate, int puffertime)
 { SoundSampleRate = samplerate; SoundPufferTime = puffertime; }
 
+static unsigned short SetupStereoSidIO = 0xD420;
 EXPORT void SetStereoSidIO(unsigned short adresse)
-{ StereoSidIO = adresse; }
+{ SetupStereoSidIO = adresse; }
 
 /* this machine has no joysticks */
 EXPORT int GetJoyAnzahl(void)
