@@ -55,17 +55,18 @@ namespace Emu64Tests
         public void SetupMenuOpensItsTabAndCancelWritesNothing()
         {
             var form = Emu64Test.StartMainForm();
+            int sidTyp = (int)Emu64Test.Reg("SidTyp");
             string tab = null;
             OnModal(f =>
             {
                 tab = ((SetupForm)f).SetupTab.SelectedTab.Text;
-                Get<ComboBox>(f, "SidTyp").SelectedIndex = 1;
+                Get<ComboBox>(f, "SidTyp").SelectedIndex = 1 - sidTyp;
                 Get<Button>(f, "Abbrechen").PerformClick();
             });
             Emu64Test.Call(form, "mSetupSel_Click", Get<ToolStripMenuItem>(form, "mSetupGB64"), null);
             Assert.Equal("GameBase64", tab);
-            Assert.Equal(0, (int)Emu64Test.Reg("SidTyp"));
-            Assert.True(Get<ToolStripMenuItem>(form, "mSIDTyp6581").Checked);
+            Assert.Equal(sidTyp, (int)Emu64Test.Reg("SidTyp"));
+            Assert.Equal(sidTyp == 1, Get<ToolStripMenuItem>(form, "mSIDTyp8580").Checked);
             form.Close();
         }
 
