@@ -218,26 +218,137 @@ EXPORT void PlaySID(int songnr, PSID_STRUCT* psid)
 
 /* ==================== FLOPPY 1541 / D64 (issue 5) ==================== */
 
-EXPORT int LoadDiskImage(const char* filename)
-{ return 0; }
+/* the inserted D64 image: 35 or 40 tracks, with or without error bytes */
+static unsigned char *d64_image;
+static long d64_len;
+static int d64_tracks;
+static char d64_name[20];            /* disk name and ID from the BAM (18/0): "NAME,ID" */
+static D64_FILES d64_files[144];     /* the directory entries (18 sectors of 8) */
+static int d64_first[144];           /* each entry's first track << 8 | sector */
+static int d64_anzahl;
+
+/* a sector's bytes in the image, or NULL for a track/sector the disk doesn't have */
+static unsigned char *d64_sector(int track, int sector)
+{
+    long offset = 0;
+    int t;
+    if (track < 1 || track > d64_tracks) return NULL;
+    for (t = 1; t < track; t++) offset += t <= 17 ? 21 : t <= 24 ? 19 : t <= 30 ? 18 : 17;
+    if (sector < 0 || sector >= (track <= 17 ? 21 : track <= 24 ? 19 : track <= 30 ? 18 : 17)) return NULL;
+    return d64_image + (offset + sector) * 256;
+}
+
+/* a PETSCII name padded with $A0 as a C string */
+static void d64_text(char *out, const unsigned char *in, int len)
+{
+    int i;
+    for (i = 0; i < len && in[i] != 0xA0; i++) out[i] = in[i];
+    out[i] = 0;
+}
+
+/* entry num's bytes along its sector chain into a malloc'ed buffer; NULL if there is no such entry */
+static unsigned char *d64_file_bytes(int num, long *len)
+{
+    unsigned char *buf, *s;
+    int track, sector, n = 0;
+    if (num < 0 || num >= d64_anzahl) return NULL;
+    buf = malloc(d64_tracks * 21 * 254);
+    *len = 0;
+    track = d64_first[num] >> 8;
+    sector = d64_first[num] & 0xFF;
+    while ((s = d64_sector(track, sector)) != NULL && n++ < d64_tracks * 21) {
+        if (s[0] == 0) {                 /* last sector: s[1] is the index of its last byte */
+            if (s[1] >= 2) { memcpy(buf + *len, s + 2, s[1] - 1); *len += s[1] - 1; }
+            break;
+        }
+        memcpy(buf + *len, s + 2, 254);
+        *len += 254;
+        track = s[0];
+        sector = s[1];
+    }
+    return buf;
+}
 
 EXPORT void UnLoadDiskImage(void)
-{}
+{
+    free(d64_image);
+    d64_image = NULL;
+    d64_len = 0;
+    d64_tracks = 0;
+    d64_name[0] = 0;
+    d64_anzahl = 0;
+}
+
+EXPORT int LoadDiskImage(const char* filename)
+{
+    unsigned char *bam, *s;
+    int track, sector, i, n = 0;
+    UnLoadDiskImage();
+    d64_image = read_file(filename, &d64_len);
+    if (d64_image == NULL) return 0;
+    if (d64_len == 174848 || d64_len == 175531) d64_tracks = 35;
+    else if (d64_len == 196608 || d64_len == 197376) d64_tracks = 40;
+    else { UnLoadDiskImage(); return 0; }
+    bam = d64_sector(18, 0);
+    d64_text(d64_name, bam + 0x90, 16);
+    strcat(d64_name, ",");
+    strncat(d64_name, (char *)bam + 0xA2, 2);
+    track = bam[0];
+    sector = bam[1];
+    while ((s = d64_sector(track, sector)) != NULL && n++ < 18) {
+        for (i = 0; i < 8 && d64_anzahl < 144; i++) {
+            unsigned char *e = s + i * 32;
+            if (e[2] == 0) continue;     /* empty or scratched */
+            d64_text(d64_files[d64_anzahl].Name, e + 5, 16);
+            d64_files[d64_anzahl].Typ = e[2];
+            d64_files[d64_anzahl].Blocks = e[30] | (e[31] << 8);
+            d64_first[d64_anzahl] = e[3] << 8 | e[4];
+            d64_anzahl++;
+        }
+        track = s[0];
+        sector = s[1];
+    }
+    return 1;
+}
 
 EXPORT char* GetD64Name(void)
-{ return strdup(""); }
+{ return strdup(d64_name); }
 
 EXPORT int GetD64FileAnzahl(void)
-{ return 0; }
+{ return d64_anzahl; }
 
 EXPORT D64_FILES* GetD64FileInfo(int num)
-{ return 0; }
+{ return num >= 0 && num < d64_anzahl ? &d64_files[num] : NULL; }
 
+/* the named file into RAM at its load address; command: what the drive does after the load (no CPU here to run it) */
 EXPORT void LoadPRGFromD64(const char* c64_filename, int command)
-{}
+{
+    unsigned char *buf;
+    long len;
+    int i;
+    for (i = 0; i < d64_anzahl; i++)
+        if (strcmp(d64_files[i].Name, c64_filename) == 0) break;
+    buf = d64_file_bytes(i, &len);
+    if (buf == NULL) return;
+    load_prg_bytes(buf, len);
+    free(buf);
+}
 
+/* entry index's bytes (load address first) as a PRG file */
 EXPORT int ExportPRG(int index, const char* filename)
-{ return 0; }
+{
+    unsigned char *buf;
+    long len;
+    FILE *f;
+    buf = d64_file_bytes(index, &len);
+    if (buf == NULL) return 0;
+    f = open_file(filename, "wb");
+    if (f == NULL) { free(buf); return 0; }
+    fwrite(buf, 1, len, f);
+    fclose(f);
+    free(buf);
+    return 1;
+}
 
 /* ==================== CARTRIDGES / CRT, EASYFLASH (issue 6) ==================== */
 
