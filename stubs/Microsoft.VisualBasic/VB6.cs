@@ -11,6 +11,8 @@ namespace Microsoft.VisualBasic.Compatibility.VB6
 {
     public class DriveListBox : ComboBox
     {
+        string raised;
+
         public DriveListBox()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
@@ -29,6 +31,19 @@ namespace Microsoft.VisualBasic.Compatibility.VB6
                 if (index < 0) throw new IOException("Laufwerk nicht verfügbar: " + value);
                 SelectedIndex = index;
             }
+        }
+
+        // A chosen drive changes the text: Mono's ComboBox doesn't say so, .NET's does (raised once)
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (Text != raised) OnTextChanged(EventArgs.Empty);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            raised = Text;
+            base.OnTextChanged(e);
         }
     }
 

@@ -210,11 +210,54 @@ EXPORT int SetJoyB(int Nummer)
 
 /* ==================== SID PLAYER (issue 4) ==================== */
 
-EXPORT int LoadSID(const char* filename, PSID_STRUCT* psid)
-{ return 0; }
+/* the SID file LoadSID read last and the song playing from it (-1: none) */
+static char sid_file[4096];
+static int sid_song = -1;
 
+static unsigned short sid_word(const unsigned char *p) { return (unsigned short)((p[0] << 8) | p[1]); }
+
+/* the PSID/RSID header (big-endian words, 32-byte texts); 0 = ok, 1 = can't read, 2 = no PSID/RSID */
+EXPORT int LoadSID(const char* filename, PSID_STRUCT* psid)
+{
+    long len;
+    unsigned char *data = read_file(filename, &len);
+    int offset;
+    if (data == NULL) return 1;
+    if (len < 0x76 || (memcmp(data, "PSID", 4) != 0 && memcmp(data, "RSID", 4) != 0)
+        || (offset = sid_word(data + 6)) < 0x76 || offset + 2 > len) { free(data); return 2; }
+    memset(psid, 0, sizeof *psid);
+    memcpy(psid->Name, data + 0x16, 32);
+    memcpy(psid->Author, data + 0x36, 32);
+    memcpy(psid->Copyright, data + 0x56, 32);
+    psid->Version = sid_word(data + 4);
+    psid->LoadAdresse = sid_word(data + 8);
+    psid->InitAdresse = sid_word(data + 10);
+    psid->PlayAdresse = sid_word(data + 12);
+    psid->SongAnzahl = sid_word(data + 14);
+    psid->DatenGroesse = (int)(len - offset);
+    /* load address 0: the data's first two bytes (low, high) are it */
+    if (psid->LoadAdresse == 0) {
+        psid->LoadAdresse = (unsigned short)(data[offset] | (data[offset + 1] << 8));
+        psid->DatenGroesse -= 2;
+    }
+    strncpy(sid_file, filename, sizeof sid_file - 1);
+    free(data);
+    return 0;
+}
+
+/* puts the data of the SID file LoadSID read into RAM at its load address and keeps the song
+   number (0 = first song, as a PSID init routine gets it) */
 EXPORT void PlaySID(int songnr, PSID_STRUCT* psid)
-{}
+{
+    long len;
+    unsigned char *data = read_file(sid_file, &len);
+    long n = psid->DatenGroesse;
+    if (data == NULL) return;
+    if (psid->LoadAdresse + n > 65536) n = 65536 - psid->LoadAdresse;
+    memcpy(RAM + psid->LoadAdresse, data + len - psid->DatenGroesse, n);
+    sid_song = songnr;
+    free(data);
+}
 
 /* ==================== FLOPPY 1541 / D64 (issue 5) ==================== */
 
