@@ -18,7 +18,7 @@ namespace Emu64Tests
             Action<int, int> word = (at, v) => { h[at] = (byte)(v >> 8); h[at + 1] = (byte)v; };
             word(4, 2); word(6, 0x7C); word(8, load); word(10, 0x1000); word(12, 0x1003); word(14, songs); word(16, 1);
             Encoding.ASCII.GetBytes("Testlied").CopyTo(h, 0x16);
-            Encoding.ASCII.GetBytes("Tester").CopyTo(h, 0x36);
+            Encoding.GetEncoding(28591).GetBytes("Jürgen Tester").CopyTo(h, 0x36);
             Encoding.ASCII.GetBytes("2026 Emu64").CopyTo(h, 0x56);
             string path = Path.Combine(dir, file);
             File.WriteAllBytes(path, h.Concat(data).ToArray());
@@ -56,7 +56,7 @@ namespace Emu64Tests
                 Assert.DoesNotContain("kein.prg", listed);
 
                 Pick(form, "lied.sid");
-                Assert.Equal(new[] { "Testlied", "Tester", "2026 Emu64", "2", "$1000", "$1000", "$1003", "6 Bytes", "3" },
+                Assert.Equal(new[] { "Testlied", "Jürgen Tester", "2026 Emu64", "2", "$1000", "$1000", "$1003", "6 Bytes", "3" },
                     Enumerable.Range(0, 9).Select(i => Info(form, i)));
                 var tracks = Emu64Test.Field<ListView>(form, "TrackView");
                 Assert.Equal(3, tracks.Items.Count);

@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -53,9 +54,9 @@ namespace Emu64_Net
                 MessageBox.Show("Die Datei " + this.AktSIDFile + " ist keine PSID/RSID Datei !", "Emu64 Fehler !!");
                 return;
             }
-            this.SIDInfo.Items[0].SubItems[1].Text = new string(psid.Name);
-            this.SIDInfo.Items[1].SubItems[1].Text = new string(psid.Author);
-            this.SIDInfo.Items[2].SubItems[1].Text = new string(psid.Copyright);
+            this.SIDInfo.Items[0].SubItems[1].Text = SidText(psid.Name);
+            this.SIDInfo.Items[1].SubItems[1].Text = SidText(psid.Author);
+            this.SIDInfo.Items[2].SubItems[1].Text = SidText(psid.Copyright);
             this.SIDInfo.Items[3].SubItems[1].Text = psid.Version.ToString();
             this.SIDInfo.Items[4].SubItems[1].Text = $"${psid.LoadAdresse:X4}";
             this.SIDInfo.Items[5].SubItems[1].Text = $"${psid.InitAdresse:X4}";
@@ -66,6 +67,17 @@ namespace Emu64_Net
             {
                 this.TrackView.Items.Add("Track " + i);
             }
+        }
+
+        // Die Texte im PSID Kopf sind ISO-8859-1 (bis 32 Zeichen)
+        private static unsafe string SidText(sbyte* text)
+        {
+            int n = 0;
+            while (n < 32 && text[n] != 0)
+            {
+                n++;
+            }
+            return new string(text, 0, n, Encoding.GetEncoding(28591));
         }
 
         // Spielt den gewählten Track, ohne Auswahl (Stop) wird der SID Player beendet
