@@ -269,27 +269,72 @@ EXPORT unsigned char* GetCRTRomBank2Pointer(void)
 { return 0; }
 
 /* ==================== DEBUGGER, SPEED, SID DUMP (issue 8) ==================== */
+#include <pthread.h>
+#include <unistd.h>
 
+static volatile int DebugAnimation;
+static int DebugAnimSpeed = 10;          /* refreshes per second */
+static pthread_t DebugAnimThread;
+static int EmuSpeed = 100;               /* percent of a real C64 */
+static FILE *SidDumpFile;
+
+/* no CPU runs here: the registers stay as a reset leaves them, PC from the reset vector at $FFFC */
 EXPORT void GetC64CpuReg(REG_STRUCT* reg, IREG_STRUCT* ireg)
-{}
+{
+    reg->PC = RAM[0xFFFC] | (RAM[0xFFFD] << 8);
+    reg->AC = 0;
+    reg->XR = 0;
+    reg->YR = 0;
+    reg->SP = 0xFF;
+    reg->SR = 0x24;
+    ireg->CycleCounter = 0;
+}
+
+/* while the animation runs, the refresh callback is called DebugAnimSpeed times a second */
+static void *debug_anim_thread(void *arg)
+{
+    int ms;
+    while (DebugAnimation) {
+        if (AnimationRefreshProc) AnimationRefreshProc();
+        for (ms = 0; ms < 1000 / DebugAnimSpeed && DebugAnimation; ms += 10) usleep(10000);
+    }
+    return NULL;
+}
 
 EXPORT void EnableDebugAnimation(int status)
-{}
+{
+    if (status && !DebugAnimation) {
+        DebugAnimation = 1;
+        pthread_create(&DebugAnimThread, NULL, debug_anim_thread, NULL);
+    } else if (!status && DebugAnimation) {
+        DebugAnimation = 0;
+        pthread_join(DebugAnimThread, NULL);
+    }
+}
 
 EXPORT void SetDebugAnimSpeed(int speed)
-{}
+{ DebugAnimSpeed = speed; }
 
 EXPORT void SetAnimationRefreshProc(void* arp)
-{}
+{ AnimationRefreshProc = (void (*)(void))arp; }
 
 EXPORT void SetEmuSpeed(int frameskip)
-{}
+{ EmuSpeed = frameskip; }
 
+/* a SID dump file: its header; no SID is emulated, so no register writes follow it */
 EXPORT int SidDumpStart(const char* filename)
-{ return 0; }
+{
+    SidDumpFile = open_file(filename, "wb");
+    if (SidDumpFile == NULL) return 0;
+    fwrite("EMU64SIDDUMP", 1, 12, SidDumpFile);
+    return 1;
+}
 
 EXPORT void SidDumpStop(void)
-{}
+{
+    if (SidDumpFile) fclose(SidDumpFile);
+    SidDumpFile = NULL;
+}
 
 /* ==================== DATASETTE, KEYBOARD (issue 9) ==================== */
 
