@@ -6,5 +6,10 @@ namespace Emu64_Net
 {
     public class CustomListView : ListView
     {
+        public CustomListView()
+        {
+            // Kein Flackern beim Aktualisieren der Listen
+            DoubleBuffered = true;
+        }
     }
 }

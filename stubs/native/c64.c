@@ -241,32 +241,146 @@ EXPORT int ExportPRG(int index, const char* filename)
 
 /* ==================== CARTRIDGES / CRT, EASYFLASH (issue 6) ==================== */
 
-EXPORT int GetCRTInfo(const char* filename, CRT_INFO_STRUCT* crtinfo)
-{ return 0; }
+/* CRT file: 64 byte header ("C64 CARTRIDGE   ", header length, version, hardware type, EXROM, GAME,
+   name), then CHIP packets ("CHIP", packet length, chip type, bank, load address, size, data);
+   numbers big endian */
+#define CRT_EASYFLASH 32
+static unsigned char EasyFlashRomL[64 * 8192];   /* flash ROML, $8000: 64 banks of 8 KiB */
+static unsigned char EasyFlashRomH[64 * 8192];   /* flash ROMH, $A000 ($E000 in Ultimax): 64 banks */
+static int CRTInserted;
+static CRT_INFO_STRUCT CRTInserted_Info;
+static int EasyFlashJumper;
+/* No CPU writes $DE02 here: the LED the core keeps is lit while an EasyFlash is inserted */
+static unsigned char EasyFlashLED;
 
+static unsigned int crt_be(const unsigned char *p, int n)
+{
+    unsigned int v = 0;
+    while (n--) v = (v << 8) | *p++;
+    return v;
+}
+
+static int crt_parse(const unsigned char *d, long len, CRT_INFO_STRUCT *ci)
+{
+    long pos;
+    memset(ci, 0, sizeof *ci);
+    if (len < 0x40 || memcmp(d, "C64 CARTRIDGE   ", 16) != 0) return 2;
+    memcpy(ci->Name, d + 0x20, 32);
+    ci->Version = crt_be(d + 0x14, 2);
+    ci->HardwareTyp = crt_be(d + 0x16, 2);
+    ci->EXROM = d[0x18];
+    ci->GAME = d[0x19];
+    pos = crt_be(d + 0x10, 4);
+    while (pos + 16 <= len && memcmp(d + pos, "CHIP", 4) == 0 && ci->ChipAnzahl < 128) {
+        int i = ci->ChipAnzahl++;
+        unsigned int plen = crt_be(d + pos + 4, 4);
+        ci->ChipTyp[i] = crt_be(d + pos + 8, 2);
+        ci->ChipBank[i] = crt_be(d + pos + 10, 2);
+        ci->ChipAdresse[i] = crt_be(d + pos + 12, 2);
+        ci->ChipGroesse[i] = crt_be(d + pos + 14, 2);
+        ci->ChipDateiOffset[i] = pos + 16;
+        if (plen < 16) break;
+        pos += plen;
+    }
+    return 0;
+}
+
+/* an EasyFlash CRT file: 64 banks, ROML and ROMH chips of 8 KiB each (NULL: empty flash, 0xFF) */
+static int crt_write(const char *filename, const char *name, const unsigned char *romL, const unsigned char *romH)
+{
+    unsigned char h[64] = "C64 CARTRIDGE   ", c[16] = "CHIP", empty[8192];
+    int bank, hi;
+    FILE *f = open_file(filename, "wb");
+    if (f == NULL) return 1;
+    memset(empty, 0xFF, sizeof empty);
+    h[0x13] = 0x40; h[0x14] = 1; h[0x17] = CRT_EASYFLASH;
+    h[0x18] = 1;                                  /* EXROM inaktiv, GAME aktiv: Ultimax */
+    memcpy(h + 0x20, name, strnlen(name, 32));
+    fwrite(h, 1, 64, f);
+    c[6] = 0x20; c[7] = 0x10;                     /* packet length $2010 */
+    c[9] = 2;                                     /* Flash ROM */
+    c[14] = 0x20;                                 /* size $2000 */
+    for (bank = 0; bank < 64; bank++)
+        for (hi = 0; hi < 2; hi++) {
+            const unsigned char *rom = hi ? romH : romL;
+            c[11] = bank;
+            c[12] = hi ? 0xA0 : 0x80;
+            fwrite(c, 1, 16, f);
+            fwrite(rom ? rom + bank * 8192 : empty, 1, 8192, f);
+        }
+    return fclose(f) == 0 ? 0 : 1;
+}
+
+/* 0 = a CRT file, its header and chips in crtinfo */
+EXPORT int GetCRTInfo(const char* filename, CRT_INFO_STRUCT* crtinfo)
+{
+    long len;
+    int ret;
+    unsigned char *d = read_file(filename, &len);
+    if (d == NULL) return 1;
+    ret = crt_parse(d, len, crtinfo);
+    free(d);
+    return ret;
+}
+
+/* 0 = inserted: its chips go into the ROML/ROMH banks */
 EXPORT int LoadCRT(const char* filename)
-{ return 0; }
+{
+    long len;
+    int i;
+    CRT_INFO_STRUCT ci;
+    unsigned char *d = read_file(filename, &len);
+    if (d == NULL) return 1;
+    if (crt_parse(d, len, &ci) != 0) { free(d); return 2; }
+    CRTInserted_Info = ci;
+    memset(EasyFlashRomL, 0xFF, sizeof EasyFlashRomL);
+    memset(EasyFlashRomH, 0xFF, sizeof EasyFlashRomH);
+    for (i = 0; i < CRTInserted_Info.ChipAnzahl; i++) {
+        long off = CRTInserted_Info.ChipDateiOffset[i], n = CRTInserted_Info.ChipGroesse[i];
+        int bank = CRTInserted_Info.ChipBank[i];
+        unsigned char *rom = CRTInserted_Info.ChipAdresse[i] == 0x8000 ? EasyFlashRomL : EasyFlashRomH;
+        if (bank >= 64) continue;
+        if (off + n > len) n = len - off;
+        if (rom == EasyFlashRomL && n > 8192) {   /* 16 KiB chip at $8000: ROML and ROMH */
+            memcpy(EasyFlashRomH + bank * 8192, d + off + 8192, n - 8192 > 8192 ? 8192 : n - 8192);
+            n = 8192;
+        }
+        memcpy(rom + bank * 8192, d + off, n > 8192 ? 8192 : n);
+    }
+    free(d);
+    CRTInserted = 1;
+    EasyFlashLED = CRTInserted_Info.HardwareTyp == CRT_EASYFLASH;
+    return 0;
+}
 
 EXPORT void RemoveCRT(void)
-{}
+{
+    CRTInserted = 0;
+    EasyFlashLED = 0;
+}
 
 EXPORT void SetEasyFlashJumper(int enabled)
-{}
+{ EasyFlashJumper = enabled; }
 
 EXPORT void GetEasyFlashLED(unsigned char* status)
-{}
+{ *status = EasyFlashLED; }
 
+/* an EasyFlash CRT file with all 128 chips empty (0xFF) */
 EXPORT int NewEasyFlashCRT(const char* filename, const char* crt_name)
-{ return 0; }
+{ return crt_write(filename, crt_name, NULL, NULL); }
 
+/* the inserted EasyFlash's flash into a CRT file */
 EXPORT int WriteEasyFlashCRT(const char* filename)
-{ return 0; }
+{
+    if (!CRTInserted || CRTInserted_Info.HardwareTyp != CRT_EASYFLASH) return 1;
+    return crt_write(filename, CRTInserted_Info.Name, EasyFlashRomL, EasyFlashRomH);
+}
 
 EXPORT unsigned char* GetCRTRomBank1Pointer(void)
-{ return 0; }
+{ return EasyFlashRomL; }
 
 EXPORT unsigned char* GetCRTRomBank2Pointer(void)
-{ return 0; }
+{ return EasyFlashRomH; }
 
 /* ==================== DEBUGGER, SPEED, SID DUMP (issue 8) ==================== */
 
