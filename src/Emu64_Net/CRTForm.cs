@@ -184,6 +184,7 @@ namespace Emu64_Net
             {
                 ExpButton.Text = "+";
                 ChipDumpList.Visible = false;
+                CRTLayout.SetRowSpan(ChipDumpList, 1);   // Mono: auch eine unsichtbare Liste belegt ihre Zeilen
                 CRTLayout.SetRow(ButtonLayout, 5);
                 CRTLayout.SetRowSpan(FileListBox, 2);
                 CRTLayout.SetRowSpan(LayoutPanel1, 6);
@@ -194,6 +195,7 @@ namespace Emu64_Net
             {
                 ExpButton.Text = "-";
                 ChipDumpList.Visible = true;
+                CRTLayout.SetRowSpan(ChipDumpList, 2);
                 CRTLayout.SetRow(ButtonLayout, 3);
                 CRTLayout.SetRowSpan(FileListBox, 1);
                 CRTLayout.SetRowSpan(LayoutPanel1, 4);
