@@ -12,7 +12,7 @@ namespace LAN64
         public byte OutLeitungen;   // Bit 0-4: LedOut0-4
         public byte InLeitungen;    // Bit 0-2: LedIn0-2
         public int Status;          // 0 = Bereit, 1 = Übertragung, 2 = Kabeltest
-        public int Fortschritt;     // 0-100 %
+        public int Fortschritt;     // 0-1000 (Promille, wie TransProgress)
         public int GesendeteBytes;
     }
 }

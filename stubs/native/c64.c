@@ -293,41 +293,141 @@ EXPORT void SidDumpStop(void)
 
 /* ==================== DATASETTE, KEYBOARD (issue 9) ==================== */
 
+#include <time.h>
+
+/* The tape runs in tape time: the sum of the TAP pulse lengths in C64 cycles (PAL clock).
+   While play, rewind or fast forward is on (the key pressed last counts, as the front end leaves
+   the others set), the tape time moves by the wall time since the last call (rewind and fast
+   forward TAPE_WIND times as fast); the position is the offset in the TAP data of the pulse at
+   that time, the counter (in tenths) follows the tape time. */
+#define TAPE_CLOCK 985248.0
+#define TAPE_WIND 10.0
+
+static unsigned char *TapeData;          /* the TAP data after the 20 byte header */
+static long TapeSize;
+static long TapePulses;
+static long *TapePulseOffset;            /* offset of each pulse in TapeData */
+static double *TapePulseStart;           /* tape time (cycles) at each pulse's start */
+static double TapeLength;                /* tape time at the end of the data */
+static double TapeTime, TapeCounterNull;
+enum { TAPE_STOP, TAPE_PLAY, TAPE_FFW, TAPE_REW };
+static int TapeMode;
+static double TapeVolume = 1.0;
+static struct timespec TapeLast;
+
+static unsigned char AktScancode;
+static int ExtKeyhook;
+
+static void tape_update(void)
+{
+    struct timespec now;
+    double dt;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    dt = (now.tv_sec - TapeLast.tv_sec) + (now.tv_nsec - TapeLast.tv_nsec) / 1e9;
+    TapeLast = now;
+    if (TapeMode == TAPE_PLAY) TapeTime += dt * TAPE_CLOCK;
+    if (TapeMode == TAPE_FFW) TapeTime += dt * TAPE_CLOCK * TAPE_WIND;
+    if (TapeMode == TAPE_REW) TapeTime -= dt * TAPE_CLOCK * TAPE_WIND;
+    if (TapeTime > TapeLength) TapeTime = TapeLength;
+    if (TapeTime < 0) TapeTime = 0;
+}
+
 EXPORT int LoadTapeImage(const char* filename)
-{ return 0; }
+{
+    long len, size, i, n;
+    int version;
+    unsigned char *file = read_file(filename, &len);
+    double t = 0;
+    if (file == NULL) return 0;
+    if (len < 20 || memcmp(file, "C64-TAPE-RAW", 12) != 0 || file[12] > 2) { free(file); return 0; }
+    version = file[12];
+    size = file[16] | (file[17] << 8) | (file[18] << 16) | ((long)file[19] << 24);
+    if (size > len - 20) size = len - 20;
+    tape_update();
+    free(TapeData); free(TapePulseOffset); free(TapePulseStart);
+    TapeData = malloc(size > 0 ? size : 1);
+    memcpy(TapeData, file + 20, size);
+    free(file);
+    TapeSize = size;
+    TapePulseOffset = malloc((size + 1) * sizeof(long));
+    TapePulseStart = malloc((size + 1) * sizeof(double));
+    for (i = 0, n = 0; i < size; n++) {
+        TapePulseOffset[n] = i;
+        TapePulseStart[n] = t;
+        if (TapeData[i] != 0) { t += TapeData[i] * 8; i++; }
+        else if (version == 0 || i + 3 >= size) { t += 256 * 8; i++; }
+        else { t += TapeData[i + 1] | (TapeData[i + 2] << 8) | (TapeData[i + 3] << 16); i += 4; }
+    }
+    TapePulses = n;
+    TapeLength = t;
+    TapeTime = TapeCounterNull = 0;
+    return 1;
+}
+
+static void tape_key(int mode, int enabled)
+{
+    tape_update();
+    if (enabled) TapeMode = mode;
+    else if (TapeMode == mode) TapeMode = TAPE_STOP;
+}
 
 EXPORT void SetDatasettePlay(int enabled)
-{}
+{ tape_key(TAPE_PLAY, enabled); }
 
 EXPORT void SetDatasetteRew(int enabled)
-{}
+{ tape_key(TAPE_REW, enabled); }
 
 EXPORT void SetDatasetteFfw(int enabled)
-{}
+{ tape_key(TAPE_FFW, enabled); }
 
 EXPORT void SetDatasetteCounterNull(void)
-{}
+{ tape_update(); TapeCounterNull = TapeTime; }
 
 EXPORT void SetDatasetteVolume(double volume)
-{}
+{ TapeVolume = volume; }
 
+/* tenths of a second of tape since the counter was set to null, as a 3 digit counter wraps */
 EXPORT int GetDatasetteCounter(void)
-{ return 0; }
+{
+    tape_update();
+    return ((int)((TapeTime - TapeCounterNull) / (TAPE_CLOCK / 10)) % 10000 + 10000) % 10000;
+}
 
 EXPORT int GetDatasettePos(void)
-{ return 0; }
+{
+    long lo = 0, hi = TapePulses - 1, mid;
+    tape_update();
+    if (TapeTime >= TapeLength) return (int)TapeSize;
+    while (lo < hi) {
+        mid = (lo + hi + 1) / 2;
+        if (TapePulseStart[mid] <= TapeTime) lo = mid; else hi = mid - 1;
+    }
+    return (int)TapePulseOffset[lo];
+}
 
+/* the motor runs while the tape moves */
 EXPORT int GetDatasetteMotor(void)
-{ return 0; }
+{
+    tape_update();
+    return (TapeMode == TAPE_REW) ? TapeTime > 0 : TapeMode != TAPE_STOP && TapeTime < TapeLength;
+}
 
 EXPORT unsigned char* GetKeyMatrixExtPointer(void)
-{ return 0; }
+{ return KeyMatrixExt; }
 
 EXPORT unsigned char* GetKeyboardTransPointer(void)
-{ return 0; }
+{ return KeyboardTrans; }
 
 EXPORT unsigned char GetAktScancode(void)
-{ return 0; }
+{ return AktScancode; }
 
 EXPORT void EnableExtKeyhook(int status)
-{}
+{ ExtKeyhook = status; }
+
+/* a PC key's scan code as the core's keyboard hook gets it (this machine has no hook: the
+   virtual keyboard hands in the keys it gets); with the ext. key hook on it calls the Keyhook */
+EXPORT void SetAktScancode(unsigned char scancode)
+{
+    AktScancode = scancode;
+    if (ExtKeyhook && KeyhookProc != NULL) KeyhookProc();
+}
