@@ -1961,7 +1961,7 @@ namespace Emu64_Net
 			{
 				return;
 			}
-			if (Module1.AutoC64Load(this.OpenAutostartDialog.FileName) != 4)
+			if (Module1.AutoC64Load(this.OpenAutostartDialog.FileName) != 5)
 			{
 				return;
 			}

@@ -117,96 +117,300 @@ EXPORT void SetKeyhookProc(void *khp) { KeyhookProc = (void (*)(void))khp; }
 
 /* ==================== MAIN WINDOW (issue 3): loading, resets, freezing, REU, keymap, CPU log, ROMs, settings, floppy status ==================== */
 
+#include <unistd.h>
+
+int LoadFreez(const char* filename, FREEZ_RETURN_STRUCT* freez_return);
+void StopCPULog(void);
+/* exports of the D64 and CRT sections further down */
+int LoadDiskImage(const char *filename);
+int ExportPRG(int index, const char *filename);
+int LoadCRT(const char *filename);
+
+#define REU_SIZE (2 * 1024 * 1024)
+static unsigned char REU[REU_SIZE];
+static int REUInserted;
+/* a cartridge is in (set when AutoC64Load inserts one; the CRT section may keep it too) */
+static int CRTInserted;
+static unsigned char KernalRom[8192], BasicRom[8192], CharRom[4096], Dos1541Rom[16384];
+static FILE *CPULog;
+/* the 1541's LEDs and head position as GetFloppyInfo hands them out */
+static FLOPPY_INFO FloppyStatus;
+static int WindowActivated, SoundEmulation, SidTyp, SidCycleExact, StereoSidTyp, StereoSid, StereoSidIO, VicTyp, GreyDot;
+static int JoyA = -1, JoyB = -1;
+
+static const char FREEZ_MAGIC[8] = "EMU64FRZ";
+
+/* lower-case file extension ("" if none) */
+static const char *file_ext(const char *filename, char *ext, size_t size)
+{
+    const char *dot = strrchr(filename, '.');
+    size_t i;
+    ext[0] = 0;
+    if (dot == NULL) return ext;
+    for (i = 0; dot[i] && i + 1 < size; i++) ext[i] = (dot[i] >= 'A' && dot[i] <= 'Z') ? dot[i] + 32 : dot[i];
+    ext[i] = 0;
+    return ext;
+}
+
+/* T64: 64 byte header ("C64..."), entries of 32 bytes from offset 64 (type, file type, start, end,
+   data offset at 8); the first used entry into RAM. 0, or 5 when the tape holds several entries */
+static int load_t64(const unsigned char *data, long len)
+{
+    const unsigned char *e;
+    int max, i, used = 0, first = -1;
+    long start, end, offset, n;
+    if (len < 64 || memcmp(data, "C64", 3) != 0) return 2;
+    max = data[0x22] | (data[0x23] << 8);
+    for (i = 0; i < max && 64 + 32 * (i + 1) <= len; i++)
+        if (data[64 + 32 * i] != 0) { used++; if (first < 0) first = i; }
+    if (first < 0) return 2;
+    e = data + 64 + 32 * first;
+    start = e[2] | (e[3] << 8);
+    end = e[4] | (e[5] << 8);
+    offset = e[8] | (e[9] << 8) | ((long)e[10] << 16) | ((long)e[11] << 24);
+    n = end - start;
+    if (n <= 0 || offset + n > len) n = len - offset;   /* many T64 files carry a wrong end address */
+    if (n <= 0) return 2;
+    if (start + n > 65536) n = 65536 - start;
+    memcpy(RAM + start, data + offset, n);
+    return used > 1 ? 5 : 0;
+}
+
+/* PRG, P00 ("C64File" header of 26 bytes), T64 or FRZ into RAM: 0 loaded, 5 T64 with several
+   entries (the first loaded), 1 file not readable, 2 not such a file */
+static int load_program(const char *filename, const char *ext)
+{
+    long len;
+    unsigned char *data;
+    int ret = 2;
+    if (strcmp(ext, ".frz") == 0) {
+        FREEZ_RETURN_STRUCT fr;
+        return LoadFreez(filename, &fr);
+    }
+    data = read_file(filename, &len);
+    if (data == NULL) return 1;
+    if (strcmp(ext, ".prg") == 0) ret = load_prg_bytes(data, len) < 0 ? 2 : 0;
+    else if (strcmp(ext, ".p00") == 0) {
+        if (len >= 26 && memcmp(data, "C64File", 8) == 0) ret = load_prg_bytes(data + 26, len - 26) < 0 ? 2 : 0;
+    }
+    else if (strcmp(ext, ".t64") == 0) ret = load_t64(data, len);
+    free(data);
+    return ret;
+}
+
+/* a disk image: inserted, its first file exported to a temporary PRG and loaded */
+static int load_disk(const char *filename)
+{
+    char tmp[] = "/tmp/emu64-XXXXXX";
+    int fd, ret;
+    if (!LoadDiskImage(filename)) return 2;
+    fd = mkstemp(tmp);
+    if (fd < 0) return 1;
+    close(fd);
+    ret = ExportPRG(0, tmp) ? load_program(tmp, ".prg") : 2;
+    remove(tmp);
+    FloppyStatus.Spur = 18;     /* the directory track was read last */
+    FloppyStatus.Sektor = 1;
+    return ret;
+}
+
+/* by the file's kind: PRG, P00, T64, FRZ into RAM, D64/G64 inserted and its first file loaded,
+   CRT inserted (4) */
 EXPORT int AutoC64Load(const char* filename)
-{ return 0; }
+{
+    char ext[8];
+    file_ext(filename, ext, sizeof ext);
+    if (strcmp(ext, ".d64") == 0 || strcmp(ext, ".g64") == 0) return load_disk(filename);
+    if (strcmp(ext, ".crt") == 0) {
+        if (LoadCRT(filename) != 0) return 2;
+        CRTInserted = 1;
+        return 4;
+    }
+    return load_program(filename, ext);
+}
 
 EXPORT int LoadPRG(const char* filename)
-{ return 0; }
+{
+    char ext[8];
+    return load_program(filename, file_ext(filename, ext, sizeof ext));
+}
 
+/* status 0 pulls the reset line, 1 releases it; statusHR 0 makes it a hard reset (RAM cleared).
+   What the KERNAL's reset leaves in RAM: CPU port set, pages 0, 2 and 3 cleared, screen cleared */
 EXPORT void SetReset(int status, int statusHR)
-{}
+{
+    if (status) return;
+    if (!statusHR) memset(RAM, 0, sizeof RAM);
+    memset(RAM + 2, 0, 0x100);
+    memset(RAM + 0x200, 0, 0x200);
+    memset(RAM + 0x400, 0x20, 1000);
+    RAM[0] = 0x2F;
+    RAM[1] = 0x37;
+}
 
-/* a freeze file: the RAM */
+/* a freeze file: "EMU64FRZ", the RAM, REU in (1 byte), cartridge in (1 byte), the REU's 2 MiB if in */
 EXPORT int SaveFreez(const char* filename)
 {
     FILE *f = open_file(filename, "wb");
     if (f == NULL) return 1;
+    fwrite(FREEZ_MAGIC, 1, sizeof FREEZ_MAGIC, f);
     fwrite(RAM, 1, sizeof RAM, f);
+    fputc(REUInserted, f);
+    fputc(CRTInserted, f);
+    if (REUInserted) fwrite(REU, 1, REU_SIZE, f);
     fclose(f);
     return 0;
 }
 
+/* 0 loaded (freez_return tells whether a REU and a cartridge are in), 1 not readable, 2 no freeze file */
 EXPORT int LoadFreez(const char* filename, FREEZ_RETURN_STRUCT* freez_return)
-{ return 0; }
+{
+    long len, need = sizeof FREEZ_MAGIC + sizeof RAM + 2;
+    unsigned char *data = read_file(filename, &len);
+    if (data == NULL) return 1;
+    if (len < need || memcmp(data, FREEZ_MAGIC, sizeof FREEZ_MAGIC) != 0
+        || (data[need - 2] && len < need + REU_SIZE)) {
+        free(data);
+        return 2;
+    }
+    memcpy(RAM, data + sizeof FREEZ_MAGIC, sizeof RAM);
+    REUInserted = data[need - 2];
+    CRTInserted = data[need - 1];
+    if (REUInserted) memcpy(REU, data + need, REU_SIZE);
+    free(data);
+    freez_return->REU = REUInserted;
+    freez_return->CRT = CRTInserted;
+    return 0;
+}
 
 EXPORT void InsertREU(void)
-{}
+{ REUInserted = 1; }
 
 EXPORT void RemoveREU(void)
-{}
+{ REUInserted = 0; }
 
 EXPORT void ClearREU(void)
-{}
+{ memset(REU, 0, REU_SIZE); }
 
+/* REU contents from a file (up to 2 MiB): 0 loaded, 1 not readable or no REU in */
 EXPORT int LoadREU(const char* filename)
-{ return 0; }
+{
+    long len;
+    unsigned char *data;
+    if (!REUInserted) return 1;
+    data = read_file(filename, &len);
+    if (data == NULL) return 1;
+    memcpy(REU, data, len < REU_SIZE ? len : REU_SIZE);
+    free(data);
+    return 0;
+}
 
+/* the REU's 2 MiB into a file: 0 written, 1 not writable or no REU in */
 EXPORT int SaveREU(const char* filename)
-{ return 0; }
+{
+    FILE *f;
+    if (!REUInserted) return 1;
+    f = open_file(filename, "wb");
+    if (f == NULL) return 1;
+    fwrite(REU, 1, REU_SIZE, f);
+    fclose(f);
+    return 0;
+}
 
+/* REU DMA: 0 none, 1 reading (green LED), 2 writing (red LED); no DMA runs here */
 EXPORT unsigned char GetReuDMAStatus(void)
 { return 0; }
 
 EXPORT int LoadKeymap(const char* filename)
-{ return 0; }
+{
+    long len;
+    unsigned char *data = read_file(filename, &len);
+    int ok = data != NULL && len == sizeof KeyboardTrans;
+    if (ok) memcpy(KeyboardTrans, data, sizeof KeyboardTrans);
+    free(data);
+    return ok;
+}
 
 EXPORT int SaveKeymap(const char* filename)
-{ return 0; }
+{
+    FILE *f = open_file(filename, "wb");
+    if (f == NULL) return 0;
+    fwrite(KeyboardTrans, 1, sizeof KeyboardTrans, f);
+    fclose(f);
+    return 1;
+}
 
+/* the log file; the stand-in runs no CPU, so it holds only its heading */
 EXPORT int StartCPULog(const char* filename)
-{ return 0; }
+{
+    StopCPULog();
+    CPULog = open_file(filename, "w");
+    if (CPULog == NULL) return 0;
+    fprintf(CPULog, "Emu64 CPU Log\nPC   AC XR YR SP NV-BDIZC\n");
+    return 1;
+}
 
 EXPORT void StopCPULog(void)
-{}
+{
+    if (CPULog != NULL) fclose(CPULog);
+    CPULog = NULL;
+}
+
+static int load_rom(const char *filename, unsigned char *rom, long size)
+{
+    long len;
+    unsigned char *data = read_file(filename, &len);
+    int ok = data != NULL && len == size;
+    if (ok) memcpy(rom, data, size);
+    free(data);
+    return ok;
+}
 
 EXPORT int LoadRoms(const char* kernalrom, const char* basicrom, const char* charrom, const char* dos1541rom)
-{ return 0; }
+{
+    return load_rom(kernalrom, KernalRom, sizeof KernalRom) && load_rom(basicrom, BasicRom, sizeof BasicRom)
+        && load_rom(charrom, CharRom, sizeof CharRom) && load_rom(dos1541rom, Dos1541Rom, sizeof Dos1541Rom);
+}
 
 EXPORT void GetFloppyInfo(FLOPPY_INFO* fi)
-{}
+{ *fi = FloppyStatus; }
 
 EXPORT void SetWindowActivated(int activated)
-{}
+{ WindowActivated = activated; }
 
 EXPORT void SetSoundEmulation(int enabled)
-{}
+{ SoundEmulation = enabled; }
 
 EXPORT void SetSidTyp(int typ)
-{}
+{ SidTyp = typ; }
 
 EXPORT void SetSidCycleExact(int enabled)
-{}
+{ SidCycleExact = enabled; }
 
 EXPORT void SetStereoSidTyp(int typ)
-{}
+{ StereoSidTyp = typ; }
 
 EXPORT void EnableStereoSid(int status)
-{}
+{ StereoSid = status; }
+
+EXPORT void SetStereoSidIO(unsigned short adresse)
+{ StereoSidIO = adresse; }
 
 EXPORT void SetVicTyp(int typ)
-{}
+{ VicTyp = typ; }
 
 EXPORT void EnabledGreyDot(int enabled)
-{}
+{ GreyDot = enabled; }
 
+/* no joysticks are attached here: port numbers below 0 are "none" and "keyboard" */
 EXPORT char* GetJoyName(int nummer)
 { return strdup(""); }
 
 EXPORT int SetJoyA(int Nummer)
-{ return 0; }
+{ JoyA = Nummer; return Nummer < 0; }
 
 EXPORT int SetJoyB(int Nummer)
-{ return 0; }
+{ JoyB = Nummer; return Nummer < 0; }
 
 /* ==================== SID PLAYER (issue 4) ==================== */
 
