@@ -142,7 +142,7 @@ namespace Emu64_Net
 
             // Letzten C64 Zustand wiederherstellen
             this.backup_start = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "BackupStart", null) == 1;
-            if (this.backup_start && File.Exists((string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FreezPath", null) + "\\backup.frz"))
+            if (this.backup_start && File.Exists(Path.Combine((string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FreezPath", null), "backup.frz")))
             {
                 this.mLoadBackup_Click(null, null);
             }

@@ -129,7 +129,7 @@ int LoadCRT(const char *filename);
 #define REU_SIZE (2 * 1024 * 1024)
 static unsigned char REU[REU_SIZE];
 static int REUInserted;
-/* a cartridge is in (set when AutoC64Load inserts one; the CRT section may keep it too) */
+/* a cartridge is in: for the freeze file's flag, kept by the CRT section's LoadCRT and RemoveCRT */
 static int CRTInserted;
 static unsigned char KernalRom[8192], BasicRom[8192], CharRom[4096], Dos1541Rom[16384];
 static FILE *CPULog;
@@ -221,11 +221,7 @@ EXPORT int AutoC64Load(const char* filename)
     char ext[8];
     file_ext(filename, ext, sizeof ext);
     if (strcmp(ext, ".d64") == 0 || strcmp(ext, ".g64") == 0) return load_disk(filename);
-    if (strcmp(ext, ".crt") == 0) {
-        if (LoadCRT(filename) != 0) return 2;
-        CRTInserted = 1;
-        return 4;
-    }
+    if (strcmp(ext, ".crt") == 0) return LoadCRT(filename) == 0 ? 4 : 2;
     return load_program(filename, ext);
 }
 
