@@ -191,6 +191,11 @@ namespace Emu64_Net
             {
                 this.EndFullscreen();
             }
+            // Mono gibt dem aktiven Hauptfenster nach einem Dialog den Tastaturfokus nicht zurück (Tastenkürzel)
+            if (Form.ActiveForm == this && !this.ContainsFocus)
+            {
+                this.Focus();
+            }
         }
 
         private void EndFullscreen()
