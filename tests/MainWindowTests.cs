@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Emu64_Net;
 using Microsoft.Win32;
@@ -14,11 +15,7 @@ namespace Emu64Tests
         // a PRG (load address, then the bytes) in the data folder's Temp
         static string Prg(string name, int adr, params byte[] data)
         {
-            var bytes = new byte[data.Length + 2];
-            bytes[0] = (byte)adr;
-            bytes[1] = (byte)(adr >> 8);
-            data.CopyTo(bytes, 2);
-            File.WriteAllBytes(Temp(name), bytes);
+            File.WriteAllBytes(Temp(name), new[] { (byte)adr, (byte)(adr >> 8) }.Concat(data).ToArray());
             return Temp(name);
         }
 
@@ -31,15 +28,11 @@ namespace Emu64Tests
             var old = new object[nameValue.Length];
             for (int i = 0; i < nameValue.Length; i += 2)
             {
-                old[i + 1] = Emu64Test.Reg((string)nameValue[i]);
+                old[i] = Emu64Test.Reg((string)nameValue[i]) ?? nameValue[i + 1];
                 Registry.SetValue(Emu64Test.Key, (string)nameValue[i], nameValue[i + 1]);
             }
             try { run(); }
-            finally
-            {
-                for (int i = 0; i < nameValue.Length; i += 2)
-                    if (old[i + 1] != null) Registry.SetValue(Emu64Test.Key, (string)nameValue[i], old[i + 1]);
-            }
+            finally { for (int i = 0; i < nameValue.Length; i += 2) Registry.SetValue(Emu64Test.Key, (string)nameValue[i], old[i]); }
         }
 
         [Fact]
@@ -92,38 +85,33 @@ namespace Emu64Tests
         public void AutostartByDropLoadsT64P00AndCartridge()
         {
             var form = Emu64Test.StartMainForm();
-            var t64 = new byte[64 + 64 + 3];
-            System.Text.Encoding.ASCII.GetBytes("C64 tape image file").CopyTo(t64, 0);
-            t64[0x22] = 2;
-            foreach (int i in new[] { 0, 1 })
-            {
-                int e = 64 + 32 * i;
-                t64[e] = 1; t64[e + 1] = 0x82; t64[e + 2] = 0x00; t64[e + 3] = 0xC1; t64[e + 5] = 0xC1; t64[e + 4] = 3;
-                t64[e + 8] = 128;
-            }
-            t64[128] = 7; t64[129] = 8; t64[130] = 9;
+            // T64 with two entries ($C100, 3 bytes each, both from offset 128), P00, CRT with one 8K CHIP
+            var t64 = Bytes(131, 0, "C64 tape image file", 0x22, 2, 64, 1, 67, 0xC1, 69, 0xC1, 68, 3, 72, 128,
+                96, 1, 99, 0xC1, 101, 0xC1, 100, 3, 104, 128, 128, 7, 129, 8, 130, 9);
             File.WriteAllBytes(Temp("zwei.t64"), t64);
             Assert.Equal(5, Module1.AutoC64Load(Temp("zwei.t64")));
             Assert.Equal(9, Module1.ReadC64Byte(0xC102));
 
-            var p00 = new byte[26 + 3];
-            System.Text.Encoding.ASCII.GetBytes("C64File").CopyTo(p00, 0);
-            p00[26] = 0x00; p00[27] = 0xC2; p00[28] = 0x44;
-            File.WriteAllBytes(Temp("prog.p00"), p00);
+            File.WriteAllBytes(Temp("prog.p00"), Bytes(29, 0, "C64File", 27, 0xC2, 28, 0x44));
             Drop(form, Temp("prog.p00"));
             Assert.Equal(0x44, Module1.ReadC64Byte(0xC200));
             Assert.Equal("", Status(form, "CRTMessage"));
 
-            var crt = new byte[0x40 + 0x10 + 0x2000];
-            System.Text.Encoding.ASCII.GetBytes("C64 CARTRIDGE   ").CopyTo(crt, 0);
-            crt[0x13] = 0x40; crt[0x14] = 1; crt[0x19] = 1;
-            System.Text.Encoding.ASCII.GetBytes("CHIP").CopyTo(crt, 0x40);
-            crt[0x40 + 6] = 0x20; crt[0x40 + 7] = 0x10; crt[0x40 + 12] = 0x80; crt[0x40 + 14] = 0x20;
-            File.WriteAllBytes(Temp("modul.crt"), crt);
+            File.WriteAllBytes(Temp("modul.crt"), Bytes(0x2050, 0, "C64 CARTRIDGE   ", 0x13, 0x40, 0x14, 1, 0x19, 1,
+                0x40, (byte)'C', 0x41, (byte)'H', 0x42, (byte)'I', 0x43, (byte)'P', 0x46, 0x20, 0x47, 0x10, 0x4C, 0x80, 0x4E, 0x20));
             Drop(form, Temp("modul.crt"));
             Assert.Equal("MODUL AN", Status(form, "CRTMessage"));
             Emu64Test.Call(form, "CRTMessage_Click", null, null);
             form.Close();
+        }
+
+        // a file of n bytes: text at offset, then (offset, value) pairs
+        static byte[] Bytes(int n, int offset, string text, params int[] pairs)
+        {
+            var bytes = new byte[n];
+            System.Text.Encoding.ASCII.GetBytes(text).CopyTo(bytes, offset);
+            for (int i = 0; i < pairs.Length; i += 2) bytes[pairs[i]] = (byte)pairs[i + 1];
+            return bytes;
         }
 
         static void Drop(Form form, string file)
