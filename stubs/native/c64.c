@@ -601,7 +601,6 @@ EXPORT int ExportPRG(int index, const char* filename)
 #define CRT_EASYFLASH 32
 static unsigned char EasyFlashRomL[64 * 8192];   /* flash ROML, $8000: 64 banks of 8 KiB */
 static unsigned char EasyFlashRomH[64 * 8192];   /* flash ROMH, $A000 ($E000 in Ultimax): 64 banks */
-static int CRTInserted;
 static CRT_INFO_STRUCT CRTInserted_Info;
 static int EasyFlashJumper;
 /* No CPU writes $DE02 here: the LED the core keeps is lit while an EasyFlash is inserted */
