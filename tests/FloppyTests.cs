@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -53,6 +54,63 @@ namespace Emu64Tests
             Assert.Equal(0xA2, Module1.ReadC64Byte(0xC000 + 252));
             Assert.Equal(0xAB, Module1.ReadC64Byte(0xC000 + 261));
             Assert.Equal(0, Module1.ReadC64Byte(0xC000 + 262));
+        }
+
+        // The D64 as a G64: each sector a sync, header block $08, gap, sync, data block $07, gap, GCR coded
+        static string MakeG64(string name)
+        {
+            byte[] d = File.ReadAllBytes(MakeD64(name + ".d64"));
+            var g = new List<byte>(Encoding.ASCII.GetBytes("GCR-1541"));
+            g.AddRange(new byte[4 + 84 * 8]);
+            for (int t = 1, at = 0; t <= 35; t++)
+            {
+                var o = new List<byte>();
+                for (int s = 0; s < (t <= 17 ? 21 : t <= 24 ? 19 : t <= 30 ? 18 : 17); s++, at += 256)
+                {
+                    o.AddRange(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
+                    Gcr(o, 8, (byte)(s ^ t ^ 0x31 ^ 0x30), (byte)s, (byte)t, 0x31, 0x30, 0x0F, 0x0F);
+                    o.AddRange(new byte[] { 0x55, 0x55, 0x55, 0x55, 0x55, 0x55, 0x55, 0x55, 0x55, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
+                    var data = new List<byte> { 7 };
+                    data.AddRange(new ArraySegment<byte>(d, at, 256));
+                    data.AddRange(new byte[] { 0, 0, 0 });
+                    Gcr(o, data.ToArray());
+                    o.AddRange(new byte[] { 0x55, 0x55, 0x55, 0x55, 0x55, 0x55, 0x55, 0x55 });
+                }
+                for (int k = 0; k < 4; k++) g[8 * t + 4 + k] = (byte)(g.Count >> 8 * k);
+                g.AddRange(BitConverter.GetBytes((ushort)o.Count));
+                g.AddRange(o);
+            }
+            g[9] = 84; g[10] = 0xF8; g[11] = 0x1E;
+            string path = Path.Combine(Emu64Test.DataDir, name);
+            File.WriteAllBytes(path, g.ToArray());
+            return path;
+        }
+
+        static void Gcr(List<byte> o, params byte[] b)
+        {
+            int[] code = { 10, 11, 18, 19, 14, 15, 22, 23, 9, 25, 26, 27, 13, 29, 30, 21 };
+            for (int i = 0; i < b.Length; i += 4)
+            {
+                long v = 0;
+                for (int j = 0; j < 4; j++) v = v << 10 | (long)code[b[i + j] >> 4] << 5 | (long)code[b[i + j] & 15];
+                for (int j = 4; j >= 0; j--) o.Add((byte)(v >> 8 * j));
+            }
+        }
+
+        [Fact]
+        public void CommandLineG64AutostartsFirstFile()
+        {
+            var form = Emu64Test.StartMainForm();
+            string path = MakeG64("disk.g64");
+            form.ExcecuteComandline(new[] { path });
+            Assert.Equal(new byte[] { 0x11, 0x22, 0x33, 0 }, new[] { Module1.ReadC64Byte(0x0801), Module1.ReadC64Byte(0x0802), Module1.ReadC64Byte(0x0803), Module1.ReadC64Byte(0x0804) });
+            Assert.Equal("TESTDISK,01", Module1.GetD64Name());
+            byte[] g = File.ReadAllBytes(path);
+            Array.Resize(ref g, g.Length - 400);
+            File.WriteAllBytes(path, g);
+            Assert.False(Module1.LoadDiskImage(path));
+            Assert.Equal(0, Module1.GetD64FileAnzahl());
+            form.Close();
         }
 
         [Fact]

@@ -461,7 +461,7 @@ EXPORT void PlaySID(int songnr, PSID_STRUCT* psid)
 
 /* ==================== FLOPPY 1541 / D64 (issue 5) ==================== */
 
-/* the inserted D64 image: 35 or 40 tracks, with or without error bytes */
+/* the inserted D64 image: 35 or 40 tracks, with or without error bytes (a G64 is decoded into 35 tracks) */
 static unsigned char *d64_image;
 static long d64_len;
 static int d64_tracks;
@@ -512,6 +512,66 @@ static unsigned char *d64_file_bytes(int num, long *len)
     return buf;
 }
 
+/* G64 ("GCR-1541", version, half track count, max track size, then the half tracks' offsets; each
+   track: 2 bytes length, then its GCR bits): bit i of a track, going round */
+static int g64_bit(const unsigned char *t, long n, long i)
+{
+    i %= n * 8;
+    return t[i >> 3] >> (7 - (i & 7)) & 1;
+}
+
+/* the bit after the next sync mark (10 or more 1 bits) from bit pos on; 2 rounds at most */
+static long g64_sync(const unsigned char *t, long n, long pos)
+{
+    int ones = 0;
+    for (; pos < 2 * n * 8; pos++) {
+        if (g64_bit(t, n, pos)) ones++;
+        else if (ones >= 10) return pos;
+        else ones = 0;
+    }
+    return pos;
+}
+
+/* count bytes from the GCR bits at pos: 10 bits a byte, 5 bits a nibble */
+static void g64_gcr(const unsigned char *t, long n, long pos, unsigned char *out, int count)
+{
+    static const unsigned char nib[32] = { 0,0,0,0,0,0,0,0,0,8,0,1,0,12,4,5, 0,0,2,3,0,15,6,7,0,9,10,11,0,13,14,0 };
+    int i, j, v;
+    for (i = 0; i < count; i++) {
+        for (v = j = 0; j < 10; j++) v = v << 1 | g64_bit(t, n, pos++);
+        out[i] = nib[v >> 5] << 4 | nib[v & 31];
+    }
+}
+
+/* the G64's tracks 1..35 (header blocks $08: sector, track; data blocks $07: 256 bytes) into the
+   35 track d64_image; 0 if the image is short or a sector is missing */
+static int g64_read(const unsigned char *g, long len)
+{
+    unsigned char h[8], b[257], *s;
+    const unsigned char *t;
+    long off, n, pos, mask;
+    int track;
+    if (len < 12 || g[9] < 69 || len < 12 + 4 * g[9]) return 0;
+    for (track = 1; track <= 35; track++) {
+        off = g[8 * track + 4] | g[8 * track + 5] << 8 | (long)g[8 * track + 6] << 16 | (long)g[8 * track + 7] << 24;
+        if (off == 0 || off + 2 > len) return 0;
+        n = g[off] | g[off + 1] << 8;
+        t = g + off + 2;
+        if (n == 0 || n > (g[10] | g[11] << 8) || off + 2 + n > len) return 0;
+        mask = 0;
+        for (pos = g64_sync(t, n, 0); pos < 2 * n * 8; pos = g64_sync(t, n, pos)) {
+            g64_gcr(t, n, pos, h, 8);
+            if (h[0] != 0x08 || h[3] != track || (s = d64_sector(track, h[2])) == NULL) continue;
+            g64_gcr(t, n, g64_sync(t, n, pos + 80), b, 257);
+            if (b[0] != 0x07) continue;
+            memcpy(s, b + 1, 256);
+            mask |= 1L << h[2];
+        }
+        if (mask + 1 != 1L << (track <= 17 ? 21 : track <= 24 ? 19 : track <= 30 ? 18 : 17)) return 0;
+    }
+    return 1;
+}
+
 EXPORT void UnLoadDiskImage(void)
 {
     free(d64_image);
@@ -529,7 +589,16 @@ EXPORT int LoadDiskImage(const char* filename)
     UnLoadDiskImage();
     d64_image = read_file(filename, &d64_len);
     if (d64_image == NULL) return 0;
-    if (d64_len == 174848 || d64_len == 175531) d64_tracks = 35;
+    if (d64_len >= 8 && memcmp(d64_image, "GCR-1541", 8) == 0) {
+        unsigned char *g64 = d64_image;
+        d64_image = calloc(174848, 1);
+        d64_tracks = 35;
+        i = g64_read(g64, d64_len);
+        free(g64);
+        d64_len = 174848;
+        if (!i) { UnLoadDiskImage(); return 0; }
+    }
+    else if (d64_len == 174848 || d64_len == 175531) d64_tracks = 35;
     else if (d64_len == 196608 || d64_len == 197376) d64_tracks = 40;
     else { UnLoadDiskImage(); return 0; }
     bam = d64_sector(18, 0);
