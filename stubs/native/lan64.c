@@ -32,7 +32,6 @@ static pthread_t Worker;
 static int WorkerRunning, BreakFlag;
 static unsigned char *SendData;
 static long SendLen;
-static int LoopCount, Timeout, Emulation, LptAdresse;
 
 static void message(const char *text)
 {
@@ -134,8 +133,3 @@ EXPORT void Lan64Kabeltest(void)
     WorkerRunning = pthread_create(&Worker, NULL, kabeltest, NULL) == 0;
 }
 
-/* the settings the setup dialog hands over (LPT port, timing, emulated C64 as the other end): kept */
-EXPORT void Lan64SetLoopCount(int loopcount) { LoopCount = loopcount; }
-EXPORT void Lan64SetTimeout(int timeout) { Timeout = timeout; }
-EXPORT void Lan64SetEmulation(int status) { Emulation = status; }
-EXPORT void Lan64SetLPT(short lpt_adresse) { LptAdresse = lpt_adresse; }
