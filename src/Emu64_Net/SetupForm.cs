@@ -22,6 +22,7 @@ namespace Emu64_Net
         private ComboBox RomSet;
         private Label label2;
         private ComboBox VicTyp;
+        private CheckBox BackupStart;
         private Label label3;
         private ComboBox SampleRate;
         private Label label4;
@@ -91,6 +92,7 @@ namespace Emu64_Net
                 }
                 this.RomSet.SelectedItem = this.romset;
                 this.VicTyp.SelectedIndex = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "VicTyp", null);
+                this.BackupStart.Checked = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "BackupStart", null) == 1;
                 this.SampleRate.SelectedItem = ((int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundSampleRate", null)).ToString();
                 this.PufferTime.Value = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundPufferTime", null);
                 this.SidCycleExact.Checked = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SidCycleExact", null) == 1;
@@ -126,6 +128,7 @@ namespace Emu64_Net
             this.RomSet = new ComboBox();
             this.label2 = new Label();
             this.VicTyp = new ComboBox();
+            this.BackupStart = new CheckBox();
             this.label3 = new Label();
             this.SampleRate = new ComboBox();
             this.label4 = new Label();
@@ -191,6 +194,7 @@ namespace Emu64_Net
             this.TabEmulation.Controls.Add(this.RomSet);
             this.TabEmulation.Controls.Add(this.label2);
             this.TabEmulation.Controls.Add(this.VicTyp);
+            this.TabEmulation.Controls.Add(this.BackupStart);
             this.TabEmulation.Location = new Point(4, 22);
             this.TabEmulation.Name = "TabEmulation";
             this.TabEmulation.Size = new Size(400, 188);
@@ -233,6 +237,16 @@ namespace Emu64_Net
             this.VicTyp.Name = "VicTyp";
             this.VicTyp.Size = new Size(240, 21);
             this.VicTyp.TabIndex = 3;
+            // 
+            // BackupStart
+            // 
+            this.BackupStart.AutoSize = true;
+            this.BackupStart.ForeColor = Color.Navy;
+            this.BackupStart.Location = new Point(11, 76);
+            this.BackupStart.Name = "BackupStart";
+            this.BackupStart.Size = new Size(260, 17);
+            this.BackupStart.TabIndex = 4;
+            this.BackupStart.Text = "Letzten C64 Zustand beim Start wiederherstellen";
             // 
             // TabSound
             // 
@@ -683,6 +697,7 @@ namespace Emu64_Net
             Registry.SetValue(key, "VicTyp", this.VicTyp.SelectedIndex);
             Module1.SetVicTyp(new int[] { 0, 0, 1, 2 }[this.VicTyp.SelectedIndex]);
             Module1.EnabledGreyDot(this.VicTyp.SelectedIndex == 1);
+            Registry.SetValue(key, "BackupStart", this.BackupStart.Checked ? 1 : 0);
             int sampleRate = int.Parse((string)this.SampleRate.SelectedItem);
             Registry.SetValue(key, "SoundSampleRate", sampleRate);
             Registry.SetValue(key, "SoundPufferTime", (int)this.PufferTime.Value);
