@@ -83,6 +83,16 @@ static unsigned char *read_file(const char *name, long *len)
     return buf;
 }
 
+/* len bytes into a file: 1 written, 0 not writable */
+static int write_file(const char *name, const void *data, long len)
+{
+    FILE *f = open_file(name, "wb");
+    if (f == NULL) return 0;
+    fwrite(data, 1, len, f);
+    fclose(f);
+    return 1;
+}
+
 /* a PRG's bytes (2 bytes load address, then data) into RAM; the end address, or -1 */
 static int load_prg_bytes(const unsigned char *data, long len)
 {
@@ -117,13 +127,11 @@ EXPORT void SetKeyhookProc(void *khp) { KeyhookProc = (void (*)(void))khp; }
 
 /* ==================== MAIN WINDOW (issue 3): loading, resets, freezing, REU, keymap, CPU log, ROMs, settings, floppy status ==================== */
 
-#include <unistd.h>
-
 int LoadFreez(const char* filename, FREEZ_RETURN_STRUCT* freez_return);
 void StopCPULog(void);
-/* exports of the D64 and CRT sections further down */
+/* of the D64 and CRT sections further down */
 int LoadDiskImage(const char *filename);
-int ExportPRG(int index, const char *filename);
+static unsigned char *d64_file_bytes(int num, long *len);
 int LoadCRT(const char *filename);
 
 #define REU_SIZE (2 * 1024 * 1024)
@@ -198,17 +206,16 @@ static int load_program(const char *filename, const char *ext)
     return ret;
 }
 
-/* a disk image: inserted, its first file exported to a temporary PRG and loaded */
+/* a disk image: inserted and its first file loaded */
 static int load_disk(const char *filename)
 {
-    char tmp[] = "/tmp/emu64-XXXXXX";
-    int fd, ret;
+    long len;
+    unsigned char *data;
+    int ret;
     if (!LoadDiskImage(filename)) return 2;
-    fd = mkstemp(tmp);
-    if (fd < 0) return 1;
-    close(fd);
-    ret = ExportPRG(0, tmp) ? load_program(tmp, ".prg") : 2;
-    remove(tmp);
+    data = d64_file_bytes(0, &len);
+    ret = data != NULL && load_prg_bytes(data, len) >= 0 ? 0 : 2;
+    free(data);
     FloppyStatus.Spur = 18;     /* the directory track was read last */
     FloppyStatus.Sektor = 1;
     return ret;
@@ -303,38 +310,28 @@ EXPORT int LoadREU(const char* filename)
 
 /* the REU's 2 MiB into a file: 0 written, 1 not writable or no REU in */
 EXPORT int SaveREU(const char* filename)
-{
-    FILE *f;
-    if (!REUInserted) return 1;
-    f = open_file(filename, "wb");
-    if (f == NULL) return 1;
-    fwrite(REU, 1, REU_SIZE, f);
-    fclose(f);
-    return 0;
-}
+{ return REUInserted && write_file(filename, REU, REU_SIZE) ? 0 : 1; }
 
 /* REU DMA: 0 none, 1 reading (green LED), 2 writing (red LED); no DMA runs here */
 EXPORT unsigned char GetReuDMAStatus(void)
 { return 0; }
 
-EXPORT int LoadKeymap(const char* filename)
+/* a file of exactly size bytes into buf: 1 loaded, 0 not */
+static int load_exact(const char *filename, unsigned char *buf, long size)
 {
     long len;
     unsigned char *data = read_file(filename, &len);
-    int ok = data != NULL && len == sizeof KeyboardTrans;
-    if (ok) memcpy(KeyboardTrans, data, sizeof KeyboardTrans);
+    int ok = data != NULL && len == size;
+    if (ok) memcpy(buf, data, size);
     free(data);
     return ok;
 }
 
+EXPORT int LoadKeymap(const char* filename)
+{ return load_exact(filename, KeyboardTrans, sizeof KeyboardTrans); }
+
 EXPORT int SaveKeymap(const char* filename)
-{
-    FILE *f = open_file(filename, "wb");
-    if (f == NULL) return 0;
-    fwrite(KeyboardTrans, 1, sizeof KeyboardTrans, f);
-    fclose(f);
-    return 1;
-}
+{ return write_file(filename, KeyboardTrans, sizeof KeyboardTrans); }
 
 /* the log file; the stand-in runs no CPU, so it holds only its heading */
 EXPORT int StartCPULog(const char* filename)
@@ -352,20 +349,10 @@ EXPORT void StopCPULog(void)
     CPULog = NULL;
 }
 
-static int load_rom(const char *filename, unsigned char *rom, long size)
-{
-    long len;
-    unsigned char *data = read_file(filename, &len);
-    int ok = data != NULL && len == size;
-    if (ok) memcpy(rom, data, size);
-    free(data);
-    return ok;
-}
-
 EXPORT int LoadRoms(const char* kernalrom, const char* basicrom, const char* charrom, const char* dos1541rom)
 {
-    return load_rom(kernalrom, KernalRom, sizeof KernalRom) && load_rom(basicrom, BasicRom, sizeof BasicRom)
-        && load_rom(charrom, CharRom, sizeof CharRom) && load_rom(dos1541rom, Dos1541Rom, sizeof Dos1541Rom);
+    return load_exact(kernalrom, KernalRom, sizeof KernalRom) && load_exact(basicrom, BasicRom, sizeof BasicRom)
+        && load_exact(charrom, CharRom, sizeof CharRom) && load_exact(dos1541rom, Dos1541Rom, sizeof Dos1541Rom);
 }
 
 EXPORT void GetFloppyInfo(FLOPPY_INFO* fi)
@@ -470,14 +457,18 @@ static D64_FILES d64_files[144];     /* the directory entries (18 sectors of 8) 
 static int d64_first[144];           /* each entry's first track << 8 | sector */
 static int d64_anzahl;
 
+/* the sectors of a track */
+static int d64_sectors(int track)
+{ return track <= 17 ? 21 : track <= 24 ? 19 : track <= 30 ? 18 : 17; }
+
 /* a sector's bytes in the image, or NULL for a track/sector the disk doesn't have */
 static unsigned char *d64_sector(int track, int sector)
 {
     long offset = 0;
     int t;
     if (track < 1 || track > d64_tracks) return NULL;
-    for (t = 1; t < track; t++) offset += t <= 17 ? 21 : t <= 24 ? 19 : t <= 30 ? 18 : 17;
-    if (sector < 0 || sector >= (track <= 17 ? 21 : track <= 24 ? 19 : track <= 30 ? 18 : 17)) return NULL;
+    for (t = 1; t < track; t++) offset += d64_sectors(t);
+    if (sector < 0 || sector >= d64_sectors(track)) return NULL;
     return d64_image + (offset + sector) * 256;
 }
 
@@ -567,7 +558,7 @@ static int g64_read(const unsigned char *g, long len)
             memcpy(s, b + 1, 256);
             mask |= 1L << h[2];
         }
-        if (mask + 1 != 1L << (track <= 17 ? 21 : track <= 24 ? 19 : track <= 30 ? 18 : 17)) return 0;
+        if (mask + 1 != 1L << d64_sectors(track)) return 0;
     }
     return 1;
 }
@@ -649,17 +640,11 @@ EXPORT void LoadPRGFromD64(const char* c64_filename, int command)
 /* entry index's bytes (load address first) as a PRG file */
 EXPORT int ExportPRG(int index, const char* filename)
 {
-    unsigned char *buf;
     long len;
-    FILE *f;
-    buf = d64_file_bytes(index, &len);
-    if (buf == NULL) return 0;
-    f = open_file(filename, "wb");
-    if (f == NULL) { free(buf); return 0; }
-    fwrite(buf, 1, len, f);
-    fclose(f);
+    unsigned char *buf = d64_file_bytes(index, &len);
+    int ok = buf != NULL && write_file(filename, buf, len);
     free(buf);
-    return 1;
+    return ok;
 }
 
 /* ==================== CARTRIDGES / CRT, EASYFLASH (issue 6) ==================== */
