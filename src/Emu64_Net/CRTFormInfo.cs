@@ -62,7 +62,7 @@ namespace Emu64_Net
             int anzahl;
             fixed (C64.CRT_INFO_STRUCT* info = &crtinfo)
             {
-                using (var file = System.IO.File.OpenRead(crtdatei.Replace('\\', System.IO.Path.DirectorySeparatorChar)))
+                using (var file = System.IO.File.OpenRead(crtdatei))
                 {
                     file.Position = info->ChipDateiOffset[chipnr];
                     anzahl = file.Read(dump, 0, Math.Min(128, (int)info->ChipGroesse[chipnr]));

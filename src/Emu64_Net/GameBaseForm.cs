@@ -171,7 +171,7 @@ namespace Emu64_Net
             {
                 image.Dispose();
             }
-            string text = this.ScreenshotFiles[this.GameList.SelectedIndex].Replace('\\', Path.DirectorySeparatorChar);
+            string text = this.ScreenshotFiles[this.GameList.SelectedIndex];
             string path = Path.Combine(this.ScreensPath, text);
             if (text != "" && File.Exists(path))
             {
