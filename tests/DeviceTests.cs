@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Emu64Tests
 {
-    // Datasette, Lan64 and the virtual keyboard (issue 9)
+    // Datasette, Lan64 and the virtual keyboard
     public class DeviceTests
     {
         // a TAP (version 1): pulses of 0x30 * 8 cycles, then one long pulse, then pulses of 0x56 * 8
@@ -160,16 +160,16 @@ namespace Emu64Tests
             // F1 (row 0, column 4): a click marks it, it is not pressed
             Emu64Test.Call(vk, "VirtualKeyForm_MouseDown", null, At(MouseButtons.Left, 820, 37));
             Assert.Equal(0, Module1.GetKeyMatrixExtPointer()[0]);
-            // a PC key comes: WM_KEYDOWN with scan code 0x43
-            var m = Message.Create(vk.Handle, 0x100, (IntPtr)0x70, (IntPtr)0x00430001);
+            // a PC key comes as Mono makes it under X: WM_KEYDOWN with the X keycode 45 (K, scan code 37)
+            var m = Message.Create(vk.Handle, 0x100, (IntPtr)0x4B, (IntPtr)0x002D0001);
             Emu64Test.Call(vk, "WndProc", m);
-            Assert.Equal(0x43, Module1.GetAktScancode());
-            Assert.Equal(0, trans[0x43 * 2]);
-            Assert.Equal(4, trans[0x43 * 2 + 1]);
-            // nothing marked any more: a further key is not stored
-            m = Message.Create(vk.Handle, 0x100, (IntPtr)0x71, (IntPtr)0x00440001);
+            Assert.Equal(37, Module1.GetAktScancode());
+            Assert.Equal(0, trans[37 * 2]);
+            Assert.Equal(4, trans[37 * 2 + 1]);
+            // nothing marked any more: a further key (X keycode 76, F10, scan code 68) is not stored
+            m = Message.Create(vk.Handle, 0x100, (IntPtr)0x79, (IntPtr)0x004C0001);
             Emu64Test.Call(vk, "WndProc", m);
-            Assert.Equal(0xFF, trans[0x44 * 2]);
+            Assert.Equal(0xFF, trans[68 * 2]);
             Click(form, "mKeyLayout_Click");
             form.Close();
         }

@@ -105,6 +105,8 @@ namespace Emu64Tests
             form.ExcecuteComandline(new[] { path });
             Assert.Equal(new byte[] { 0x11, 0x22, 0x33, 0 }, new[] { Module1.ReadC64Byte(0x0801), Module1.ReadC64Byte(0x0802), Module1.ReadC64Byte(0x0803), Module1.ReadC64Byte(0x0804) });
             Assert.Equal("TESTDISK,01", Module1.GetD64Name());
+            Emu64Test.Call(form, "Timer1_Tick", null, null);
+            Assert.Equal("01-00", Emu64Test.Field<ToolStripStatusLabel>(form, "StatusLeiste_FloppyState").Text);
             byte[] g = File.ReadAllBytes(path);
             Array.Resize(ref g, g.Length - 400);
             File.WriteAllBytes(path, g);
@@ -132,6 +134,9 @@ namespace Emu64Tests
             list.Items[1].Selected = true;
             Emu64Test.Call(floppy, "DateiLaden_Click", null, null);
             AssertSecondLoaded();
+            // the status bar shows where the drive read the file's last sector
+            Emu64Test.Call(form, "Timer1_Tick", null, null);
+            Assert.Equal("01-02", Emu64Test.Field<ToolStripStatusLabel>(form, "StatusLeiste_FloppyState").Text);
             Assert.Equal(0, Module1.ReadC64Byte(0x0801));
 
             Emu64Test.Call(floppy, "DiskAuswerfen_Click", null, null);

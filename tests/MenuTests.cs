@@ -48,7 +48,9 @@ namespace Emu64Tests
             int stereo = (int)Emu64Test.Reg("StereoEnable");
             Emu64Test.Call(form, "StatusLeiste_Stereo_Click", null, null);
             Assert.Equal(stereo == 0 ? "Stereo SID: An" : "Stereo SID: Aus", Item<ToolStripStatusLabel>(form, "StatusLeiste_Stereo").Text);
+            Assert.Equal(stereo == 0, Item<ToolStripMenuItem>(form, "mStereoSID").Enabled);
             Emu64Test.Call(form, "StatusLeiste_Stereo_Click", null, null);
+            Assert.Equal(stereo != 0, Item<ToolStripMenuItem>(form, "mStereoSID").Enabled);
             Emu64Test.Call(form, "mStereoSIDTyp8580_Click", null, null);
             Assert.Equal(1, (int)Emu64Test.Reg("StereoTyp"));
             Emu64Test.Call(form, "mStereoSIDTyp6581_Click", null, null);

@@ -38,10 +38,12 @@ namespace Emu64Tests
                 ((SetupForm)f).PortA.SelectedIndex = 1;
                 ((SetupForm)f).PortB.SelectedIndex = 0;
                 Get<ComboBox>(f, "StereoIO").SelectedItem = "$DE00";
+                Get<NumericUpDown>(f, "ScreenshotCounter").Controls[1].Text = "42";   // typed, still being edited
                 Get<Button>(f, "OK").PerformClick();
             });
             Emu64Test.Call(form, "mSetup_Click", null, null);
             Assert.Equal(1, (int)Emu64Test.Reg("SidTyp"));
+            Assert.Equal(42, (int)Emu64Test.Reg("ScreenshotCounter"));
             Assert.Equal(1, (int)Emu64Test.Reg("GamePortA"));
             Assert.Equal(0, (int)Emu64Test.Reg("GamePortB"));
             Assert.True(Get<ToolStripMenuItem>(form, "mSIDTyp8580").Checked);
@@ -102,7 +104,21 @@ namespace Emu64Tests
             Assert.False(timer.Enabled);
             gb.NoSreenshotTimer(false);
             Assert.True(timer.Enabled);
+            // closing it ends it: the next click reads the database anew; exit still saves where it was
+            gb.Close();
+            Assert.True(gb.IsDisposed);
+            using (var c = new OdbcConnection("Driver={Microsoft Access Driver (*.mdb)};Dbq=" + db + ";Database=" + db + ";"))
+            {
+                c.Open();
+                new OdbcCommand("INSERT INTO Games VALUES (3, 'Gamma', 'C\\gamma.prg', '')", c).ExecuteNonQuery();
+            }
+            Emu64Test.Call(form, "mGamebase_Click", null, null);
+            gb = Get<GameBaseForm>(form, "gamebase_form");
+            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Get<ListBox>(gb, "GameList").Items.Cast<string>());
+            gb.Location = new Point(20, 30);
+            gb.Close();
             Reset(form);
+            Assert.Equal((20 << 16) | 30, (int)Emu64Test.Reg("GamebaseFormPos"));
         }
 
         [Fact]

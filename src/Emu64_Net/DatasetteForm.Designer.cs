@@ -187,7 +187,7 @@ namespace Emu64_Net
 			//
 			//Counter
 			//
-			this.Counter.AutoSize = true;
+			this.Counter.AutoSize = false;
 			this.Counter.BackColor = System.Drawing.Color.Black;
 			this.Counter.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.Counter.Font = new System.Drawing.Font("Arial Black", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

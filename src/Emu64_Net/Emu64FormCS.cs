@@ -2235,12 +2235,14 @@ namespace Emu64_Net
 				this.StatusLeiste_Stereo.Text = "Stereo SID: An";
 				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoEnable", 1);
 				Module1.EnableStereoSid(true);
+				this.mStereoSID.Enabled = true;
 			}
 			else
 			{
 				this.StatusLeiste_Stereo.Text = "Stereo SID: Aus";
 				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoEnable", 0);
 				Module1.EnableStereoSid(false);
+				this.mStereoSID.Enabled = false;
 			}
 		}
 

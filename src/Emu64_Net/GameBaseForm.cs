@@ -136,15 +136,8 @@ namespace Emu64_Net
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
             this.Text = "GameBase64";
-            this.FormClosing += new FormClosingEventHandler(this.GameBaseForm_FormClosing);
             ((ISupportInitialize)this.Screenshot).EndInit();
             this.ResumeLayout(false);
-        }
-
-        private void GameBaseForm_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            e.Cancel = true;
-            this.Visible = false;
         }
 
         // der Screenshot wird erst geladen, wenn die Auswahl kurz steht

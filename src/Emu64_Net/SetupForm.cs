@@ -700,7 +700,7 @@ namespace Emu64_Net
             Registry.SetValue(key, "BackupStart", this.BackupStart.Checked ? 1 : 0);
             int sampleRate = int.Parse((string)this.SampleRate.SelectedItem);
             Registry.SetValue(key, "SoundSampleRate", sampleRate);
-            Registry.SetValue(key, "SoundPufferTime", (int)this.PufferTime.Value);
+            Registry.SetValue(key, "SoundPufferTime", Typed(this.PufferTime));
             Module1.SetSoundParameter(sampleRate, (int)this.PufferTime.Value);
             Registry.SetValue(key, "SidCycleExact", this.SidCycleExact.Checked ? 1 : 0);
             Module1.SetSidCycleExact(this.SidCycleExact.Checked);
@@ -714,7 +714,7 @@ namespace Emu64_Net
             Registry.SetValue(key, "StereoIO", stereoAdresse / 32 - 1696);
             Module1.SetStereoSidIO((ushort)stereoAdresse);
             Registry.SetValue(key, "ScreenshotTyp", this.ScreenshotTyp.SelectedIndex);
-            Registry.SetValue(key, "ScreenshotCounter", (int)this.ScreenshotCounter.Value);
+            Registry.SetValue(key, "ScreenshotCounter", Typed(this.ScreenshotCounter));
             Registry.SetValue(key, "GamePortA", this.PortA.SelectedIndex);
             Registry.SetValue(key, "GamePortB", this.PortB.SelectedIndex);
             Module1.SetJoyA(this.PortA.SelectedIndex - 2);
@@ -724,6 +724,17 @@ namespace Emu64_Net
             Registry.SetValue(key, "GB64GameDownloadLocal", this.GB64GameDownloadLocal.Text);
             this.DialogResult = DialogResult.OK;
             this.Close();
+        }
+
+        // Mono's NumericUpDown.Value does not always take text that is still being edited: take what is typed
+        private static int Typed(NumericUpDown box)
+        {
+            decimal value;
+            if (decimal.TryParse(box.Text, out value))
+            {
+                box.Value = Math.Max(box.Minimum, Math.Min(box.Maximum, value));
+            }
+            return (int)box.Value;
         }
 
         protected override void Dispose(bool disposing)

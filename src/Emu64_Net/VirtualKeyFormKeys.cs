@@ -86,11 +86,11 @@ namespace Emu64_Net
         }
 
         // this machine's core gets no PC keys from a Windows hook: during recording the form hands it
-        // the scan code of the key messages it gets (bits 16-23 of lParam)
+        // the scan code of the key messages it gets (under X, Mono puts the X keycode, scan code + 8, in bits 16-23 of lParam)
         protected override void WndProc(ref Message m)
         {
             if (Recording && (m.Msg == 0x100 || m.Msg == 0x104))
-                SetAktScancode((byte)((long)m.LParam >> 16));
+                SetAktScancode((byte)((((long)m.LParam >> 16) & 0xff) - 8));
             base.WndProc(ref m);
         }
 

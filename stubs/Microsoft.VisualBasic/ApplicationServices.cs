@@ -34,7 +34,8 @@ namespace Microsoft.VisualBasic.ApplicationServices
         {
             get
             {
-                string dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
+                string dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                Directory.CreateDirectory(dir);
                 return Path.Combine(dir, AppDomain.CurrentDomain.FriendlyName + ".instance");
             }
         }
@@ -104,6 +105,7 @@ namespace Microsoft.VisualBasic.ApplicationServices
                 catch (ObjectDisposedException) { return; }
                 catch (IOException) { continue; }
                 var e = new StartupNextInstanceEventArgs(args.AsReadOnly());
+                while (MainForm == null || !MainForm.IsHandleCreated) Thread.Sleep(50);   // the first is still starting
                 if (MainForm != null && StartupNextInstance != null)
                     MainForm.BeginInvoke((MethodInvoker)(() => StartupNextInstance(this, e)));
             }

@@ -125,7 +125,7 @@ EXPORT void SetBreakpointProc(void *bpp) { BreakpointProc = (void (*)(void))bpp;
 EXPORT void SetZyklusProc(void *zkp) { ZyklusProc = (void (*)(void))zkp; }
 EXPORT void SetKeyhookProc(void *khp) { KeyhookProc = (void (*)(void))khp; }
 
-/* ==================== MAIN WINDOW (issue 3): loading, resets, freezing, REU, keymap, CPU log, ROMs, settings, floppy status ==================== */
+/* ==================== MAIN WINDOW: loading, resets, freezing, REU, keymap, CPU log, ROMs, settings, floppy status ==================== */
 
 int LoadFreez(const char* filename, FREEZ_RETURN_STRUCT* freez_return);
 void StopCPULog(void);
@@ -216,8 +216,6 @@ static int load_disk(const char *filename)
     data = d64_file_bytes(0, &len);
     ret = data != NULL && load_prg_bytes(data, len) >= 0 ? 0 : 2;
     free(data);
-    FloppyStatus.Spur = 18;     /* the directory track was read last */
-    FloppyStatus.Sektor = 1;
     return ret;
 }
 
@@ -395,7 +393,7 @@ EXPORT int SetJoyA(int Nummer)
 EXPORT int SetJoyB(int Nummer)
 { JoyB = Nummer; return Nummer < 0; }
 
-/* ==================== SID PLAYER (issue 4) ==================== */
+/* ==================== SID PLAYER ==================== */
 
 /* the SID file LoadSID read last and the song playing from it (-1: none) */
 static char sid_file[4096];
@@ -446,7 +444,7 @@ EXPORT void PlaySID(int songnr, PSID_STRUCT* psid)
     free(data);
 }
 
-/* ==================== FLOPPY 1541 / D64 (issue 5) ==================== */
+/* ==================== FLOPPY 1541 / D64 ==================== */
 
 /* the inserted D64 image: 35 or 40 tracks, with or without error bytes (a G64 is decoded into 35 tracks) */
 static unsigned char *d64_image;
@@ -491,6 +489,8 @@ static unsigned char *d64_file_bytes(int num, long *len)
     track = d64_first[num] >> 8;
     sector = d64_first[num] & 0xFF;
     while ((s = d64_sector(track, sector)) != NULL && n++ < d64_tracks * 21) {
+        FloppyStatus.Spur = track;       /* the drive's head stays where it read last */
+        FloppyStatus.Sektor = sector;
         if (s[0] == 0) {                 /* last sector: s[1] is the index of its last byte */
             if (s[1] >= 2) { memcpy(buf + *len, s + 2, s[1] - 1); *len += s[1] - 1; }
             break;
@@ -647,7 +647,7 @@ EXPORT int ExportPRG(int index, const char* filename)
     return ok;
 }
 
-/* ==================== CARTRIDGES / CRT, EASYFLASH (issue 6) ==================== */
+/* ==================== CARTRIDGES / CRT, EASYFLASH ==================== */
 
 /* CRT file: 64 byte header ("C64 CARTRIDGE   ", header length, version, hardware type, EXROM, GAME,
    name), then CHIP packets ("CHIP", packet length, chip type, bank, load address, size, data);
@@ -789,7 +789,7 @@ EXPORT unsigned char* GetCRTRomBank1Pointer(void)
 EXPORT unsigned char* GetCRTRomBank2Pointer(void)
 { return EasyFlashRomH; }
 
-/* ==================== DEBUGGER, SPEED, SID DUMP (issue 8) ==================== */
+/* ==================== DEBUGGER, SPEED, SID DUMP ==================== */
 #include <pthread.h>
 #include <unistd.h>
 
@@ -857,7 +857,7 @@ EXPORT void SidDumpStop(void)
     SidDumpFile = NULL;
 }
 
-/* ==================== DATASETTE, KEYBOARD (issue 9) ==================== */
+/* ==================== DATASETTE, KEYBOARD ==================== */
 
 #include <time.h>
 
@@ -998,7 +998,7 @@ EXPORT void SetAktScancode(unsigned char scancode)
     if (ExtKeyhook && KeyhookProc != NULL) KeyhookProc();
 }
 
-/* ==================== SETUP (issue 7) ==================== */
+/* ==================== SETUP ==================== */
 static int SoundSampleRate = 44100, SoundPufferTime = 100;
 
 EXPORT void SetSoundParameter(int samplerate, int puffertime)
