@@ -106,7 +106,7 @@ namespace Microsoft.VisualBasic.ApplicationServices
                 catch (IOException) { continue; }
                 var e = new StartupNextInstanceEventArgs(args.AsReadOnly());
                 while (MainForm == null || !MainForm.IsHandleCreated) Thread.Sleep(50);   // the first is still starting
-                if (MainForm != null && StartupNextInstance != null)
+                if (StartupNextInstance != null)
                     MainForm.BeginInvoke((MethodInvoker)(() => StartupNextInstance(this, e)));
             }
         }
