@@ -48,6 +48,22 @@ namespace Emu64Tests
             Application.DoEvents();
         }
 
+        [Fact]
+        public void MissingSettingShowsTheMessageAndTheWindowStillOpens()
+        {
+            object file = Emu64Test.RemoveReg("AktCRTFile");
+            string shown = null;
+            SetupTests.OnModal(f => { shown = Emu64Test.Field<string>(f, "msgbox_text"); f.Close(); });
+            Emu64Form form;
+            CRTForm crt;
+            try { crt = Open(out form); }
+            finally { Microsoft.Win32.Registry.SetValue(Emu64Test.Key, "AktCRTFile", file); }
+            Assert.Equal("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", shown);
+            Assert.True(crt.Visible);
+            Assert.Equal("/", Emu64Test.Field<DirListBox>(crt, "DirListBox").Path);   // its fallback, drive c:\
+            form.Close();
+        }
+
         static string[] Row(CRTForm crt, string list, int index)
         {
             var item = Emu64Test.Field<ListView>(crt, list).Items[index];

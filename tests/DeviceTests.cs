@@ -98,6 +98,13 @@ namespace Emu64Tests
             var lan = Emu64Test.Field<Lan64Form>(form, "lan64_form");
             Click(form, "mLan64_Click");
             Assert.True(lan.isLan64Init);
+            // "C64 Datei senden ..." cancelled: nothing is sent
+            Click(lan, "timer1_Tick");
+            string before = Emu64Test.Field<Label>(lan, "Message").Text;
+            SetupTests.OnModal(f => f.Close());
+            Click(lan, "TransStart_Click");
+            Click(lan, "timer1_Tick");
+            Assert.Equal(before, Emu64Test.Field<Label>(lan, "Message").Text);
             string prg = Path.Combine(Emu64Test.DataDir, "send.prg");
             var bytes = new byte[5002];
             bytes[0] = 0x01; bytes[1] = 0x08;

@@ -44,6 +44,18 @@ namespace Emu64Tests
             return Registry.GetValue(Key, name, null);
         }
 
+        // a setting as a broken or older install lacks it; gives back what it held
+        public static object RemoveReg(string name)
+        {
+            Assert.NotNull(DataDir);
+            object value = Reg(name);
+            using (var key = Registry.CurrentUser.OpenSubKey("Software\\PELTEREL\\Emu64", true))
+            {
+                key.DeleteValue(name);
+            }
+            return value;
+        }
+
         public static Emu64_Net.Emu64Form StartMainForm()
         {
             Assert.NotNull(DataDir);

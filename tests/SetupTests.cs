@@ -13,7 +13,7 @@ namespace Emu64Tests
     public class SetupTests
     {
         // Answers the next modal dialog (setup, message box) the program opens, as a user would.
-        static void OnModal(Action<Form> act)
+        internal static void OnModal(Action<Form> act)
         {
             var t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>
@@ -132,6 +132,46 @@ namespace Emu64Tests
             Emu64Test.Call(form, "mGamebase_Click", null, null);
             Assert.Equal("Der Pfad zur GameBase Datenbank stimmt nicht mehr.\nÜberprüfen Sie bitte ihre Einstellungen.", shown);
             Assert.Null(Get<GameBaseForm>(form, "gamebase_form"));
+            Reset(form);
+        }
+
+        [Fact]
+        public void GameBaseWithoutItsScreenshotSettingShowsTheMessage()
+        {
+            string dir = Path.Combine(Emu64Test.DataDir, "GameBase");
+            Directory.CreateDirectory(dir);
+            SetReg("GameBaseDB", MakeDatabase(dir));
+            SetReg("GB64GameDownloadLocal", dir);
+            Emu64Test.RemoveReg("GameBaseScreens");
+            var form = Emu64Test.StartMainForm();
+            string shown = null;
+            OnModal(f => { shown = Get<string>(f, "msgbox_text"); f.Close(); });
+            Emu64Test.Call(form, "mGamebase_Click", null, null);
+            Assert.Equal("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", shown);
+            Assert.Empty(Get<ListBox>(Get<GameBaseForm>(form, "gamebase_form"), "GameList").Items);
+            Reset(form);
+        }
+
+        [Fact]
+        public void SetupWithAMissingSettingKeepsTheListsItCouldNotReadOnOk()
+        {
+            var form = Emu64Test.StartMainForm();
+            Emu64Test.RemoveReg("BackupStart");
+            string shown = null;
+            Exception error = null;
+            OnModal(m =>
+            {
+                shown = Get<string>(m, "msgbox_text");
+                m.Close();
+                OnModal(f => { try { Get<Button>(f, "OK").PerformClick(); } catch (Exception ex) { error = ex; f.Close(); } });
+            });
+            Emu64Test.Call(form, "mSetup_Click", null, null);
+            SetReg("BackupStart", 0);
+            Assert.Equal("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", shown);
+            Assert.Null(error);
+            Assert.Equal(44100, (int)Emu64Test.Reg("SoundSampleRate"));
+            Assert.Equal(0, (int)Emu64Test.Reg("SidTyp"));
+            Assert.Equal(1, (int)Emu64Test.Reg("GamePortB"));
             Reset(form);
         }
 

@@ -38,6 +38,26 @@ namespace Emu64Tests
         }
 
         [Fact]
+        public void SidModeWithoutAStoredFolderLetsTheUserPickTheDrive()
+        {
+            object path = Emu64Test.RemoveReg("AktSIDPath");
+            var form = Emu64Test.StartMainForm();
+            try
+            {
+                Emu64Test.Call(form, "StatusLeiste_SIDPlayerMode_ButtonClick", null, EventArgs.Empty);
+                Assert.True(Emu64Test.Field<TableLayoutPanel>(form, "SIDPlayerLayout").Visible);
+                Emu64Test.Field<DriveListBox>(form, "DriveListBox").SelectedIndex = 0;
+                Assert.Equal("/", Emu64Test.Field<DirListBox>(form, "DirListBox").Path);
+                Assert.Equal("/", Emu64Test.Reg("AktSIDPath"));
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.SetValue(Emu64Test.Key, "AktSIDPath", path);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void SidModeShowsHeaderTracksPlaysAndSwitchesBack()
         {
             string dir = Path.Combine(Emu64Test.DataDir, "SID");

@@ -172,6 +172,29 @@ namespace Emu64Tests
             finally { form.Close(); }
         }
 
+        // the user's close only hides a tool window; an application exit or shutdown closes it
+        [Fact]
+        public void ToolWindowsHideWhenTheUserClosesThemAndLetAnExitThrough()
+        {
+            var form = Emu64Test.StartMainForm();
+            try
+            {
+                var crt = Emu64Test.Field<CRTForm>(form, "crt_form");
+                var tools = new[] { "lan64_form", "siddump_form", "speed_form", "debugger_form", "floppy_form", "datasette_form", "pal_setup_form" }
+                    .Select(name => Emu64Test.Field<Form>(form, name)).Concat(new[] { crt, Emu64Test.Field<Form>(crt, "EFViewForm") });
+                foreach (Form tool in tools)
+                {
+                    var user = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                    Emu64Test.Call(tool, "OnFormClosing", user);
+                    Assert.True(user.Cancel, tool.Name);
+                    var exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+                    Emu64Test.Call(tool, "OnFormClosing", exit);
+                    Assert.False(exit.Cancel, tool.Name);
+                }
+            }
+            finally { form.Close(); }
+        }
+
         [Fact]
         public void T64SelectionListsTheItemsWithOkAndCancel()
         {

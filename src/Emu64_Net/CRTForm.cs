@@ -45,7 +45,6 @@ namespace Emu64_Net
                 catch (Exception Exp)
                 {
                     System.Windows.Forms.MessageBox.Show("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", "Emu64 Fehler !!");
-                    this.Close();
                 }
                 try
                 {
@@ -731,7 +730,7 @@ namespace Emu64_Net
 
         private void CRTForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             Hide();
         }
 

@@ -106,6 +106,7 @@ namespace Emu64_Net
                 int iPos = FileListBox.FindStringExact(System.IO.Path.GetFileName(filename));
                 if (iPos > -1) FileListBox.SelectedIndex = iPos;
             }
+            NewEFForm.Dispose();
         }
 
         private unsafe void LedTimer_Tick(object sender, EventArgs e)

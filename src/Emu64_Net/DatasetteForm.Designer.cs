@@ -374,8 +374,8 @@ namespace Emu64_Net
 
 		private void DatasetteForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// prevent the Close
-			e.Cancel = true;
+			// prevent the user's Close (not an exit or shutdown)
+			e.Cancel = e.CloseReason == CloseReason.UserClosing;
 			this.Visible = false;
 		}
 

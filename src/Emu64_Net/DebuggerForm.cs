@@ -235,7 +235,7 @@ namespace Emu64_Net
 
         private void DebuggerForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             this.Visible = false;
         }
 

@@ -160,7 +160,7 @@ namespace Emu64_Net
 
         private void EasyFlashViewForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             Hide();
         }
     }

@@ -2421,11 +2421,11 @@ namespace Emu64_Net
 		{
 			Module1.RemoveCRT();
 			Module1.RemoveREU();
-			Module1.RemoveREU();
 			this.mInstertREU.Enabled = true;
 			this.mRemoveREU.Enabled = false;
 			this.mLoadREU.Enabled = false;
 			this.mSaveREU.Enabled = false;
+			this.mClearREU.Enabled = false;
 			this.CRTMessage.Text = "";
 			this.CRTMessage.ToolTipText = "";
 			this.StatusLeite_REUStatus.Visible = false;

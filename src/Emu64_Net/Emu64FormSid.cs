@@ -18,8 +18,11 @@ namespace Emu64_Net
                 this.SidMenu.Visible = true;
                 this.SIDPlayerLayout.Visible = true;
                 this.AktSIDPath = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AktSIDPath", null);
-                this.DriveListBox.Drive = this.AktSIDPath;
-                this.DirListBox.Path = this.AktSIDPath;
+                if (this.AktSIDPath != null)
+                {
+                    this.DriveListBox.Drive = this.AktSIDPath;
+                    this.DirListBox.Path = this.AktSIDPath;
+                }
             }
             else
             {

@@ -30,11 +30,12 @@ namespace Emu64_Net
         {
             this.InitializeComponent();
             string text;
+            // fehlt ein Wert, gibt GetValue die 0 zurück und der Cast wirft
             try
             {
-                text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseDB", null);
-                this.ScreensPath = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseScreens", null);
-                this.GamesPath = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GB64GameDownloadLocal", null);
+                text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseDB", 0);
+                this.ScreensPath = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseScreens", 0);
+                this.GamesPath = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GB64GameDownloadLocal", 0);
             }
             catch
             {
@@ -168,7 +169,14 @@ namespace Emu64_Net
             string path = Path.Combine(this.ScreensPath, text);
             if (text != "" && File.Exists(path))
             {
-                this.Screenshot.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
+                try
+                {
+                    this.Screenshot.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
+                }
+                catch (ArgumentException)
+                {
+                    // kein lesbares Bild: kein Screenshot
+                }
             }
         }
 

@@ -52,13 +52,12 @@ namespace Emu64_Net
             this.InitializeComponent();
             try
             {
-                emu64path = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\PELTEREL\Emu64", "Emu64Path", null);
+                emu64path = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\PELTEREL\Emu64", "Emu64Path", 0);
                 
             }
             catch
             {
                 MessageBox.Show("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", "Emu64 Fehler !!");
-                this.Close();
             }
         }
 
@@ -525,15 +524,17 @@ namespace Emu64_Net
 
         private void Lan64Form_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             Visible = false;
         }
 
         private void TransStart_Click(object sender, EventArgs e)
         {
             if (OpenPRGDialog.ShowDialog() == DialogResult.OK)
+            {
                 Module1.LoadPRG(OpenPRGDialog.FileName);
-            Module1.Lan64EasyTrans(OpenPRGDialog.FileName, false);
+                Module1.Lan64EasyTrans(OpenPRGDialog.FileName, false);
+            }
 
         }
 

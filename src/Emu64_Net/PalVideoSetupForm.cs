@@ -52,6 +52,10 @@ namespace Emu64_Net
                 }
                 this.Helligkeit.Value = num;
                 num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALKontrast", null);
+                if (num == this.Kontrast.Value)
+                {
+                    Module1.SetPalKontrast(this.Kontrast.Value);
+                }
                 this.Kontrast.Value = num;
                 num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALBlurY", null);
                 bool flag3 = num == this.HoBlurWY.Value;
@@ -85,7 +89,6 @@ namespace Emu64_Net
             catch (Exception)
             {
                 MessageBox.Show("Wichtige Emu64 Daten in der Registry fehlen!!\nBitte Installieren Sie Emu64 neu !", "Emu64 Fehler !!");
-                this.Close();
             }
         }
 
@@ -380,7 +383,7 @@ namespace Emu64_Net
 
         private void PalVideoSetupForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             this.Visible = false;
         }
 

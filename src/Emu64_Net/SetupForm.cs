@@ -694,31 +694,53 @@ namespace Emu64_Net
                 Module1.Sleep(100u);
                 Module1.SetReset(true, true);
             }
-            Registry.SetValue(key, "VicTyp", this.VicTyp.SelectedIndex);
-            Module1.SetVicTyp(new int[] { 0, 0, 1, 2 }[this.VicTyp.SelectedIndex]);
-            Module1.EnabledGreyDot(this.VicTyp.SelectedIndex == 1);
+            // Listen ohne Auswahl (ihr Wert fehlte beim Lesen) lassen ihre Einstellung, wie sie ist (die Ports nur zusammen)
+            if (this.VicTyp.SelectedIndex >= 0)
+            {
+                Registry.SetValue(key, "VicTyp", this.VicTyp.SelectedIndex);
+                Module1.SetVicTyp(new int[] { 0, 0, 1, 2 }[this.VicTyp.SelectedIndex]);
+                Module1.EnabledGreyDot(this.VicTyp.SelectedIndex == 1);
+            }
             Registry.SetValue(key, "BackupStart", this.BackupStart.Checked ? 1 : 0);
-            int sampleRate = int.Parse((string)this.SampleRate.SelectedItem);
-            Registry.SetValue(key, "SoundSampleRate", sampleRate);
-            Registry.SetValue(key, "SoundPufferTime", Typed(this.PufferTime));
-            Module1.SetSoundParameter(sampleRate, (int)this.PufferTime.Value);
+            if (this.SampleRate.SelectedItem != null)
+            {
+                int sampleRate = int.Parse((string)this.SampleRate.SelectedItem);
+                Registry.SetValue(key, "SoundSampleRate", sampleRate);
+                Registry.SetValue(key, "SoundPufferTime", Typed(this.PufferTime));
+                Module1.SetSoundParameter(sampleRate, (int)this.PufferTime.Value);
+            }
             Registry.SetValue(key, "SidCycleExact", this.SidCycleExact.Checked ? 1 : 0);
             Module1.SetSidCycleExact(this.SidCycleExact.Checked);
-            Registry.SetValue(key, "SidTyp", this.SidTyp.SelectedIndex);
-            Module1.SetSidTyp(this.SidTyp.SelectedIndex == 1);
+            if (this.SidTyp.SelectedIndex >= 0)
+            {
+                Registry.SetValue(key, "SidTyp", this.SidTyp.SelectedIndex);
+                Module1.SetSidTyp(this.SidTyp.SelectedIndex == 1);
+            }
             Registry.SetValue(key, "StereoEnable", this.StereoEnable.Checked ? 1 : 0);
             Module1.EnableStereoSid(this.StereoEnable.Checked);
-            Registry.SetValue(key, "StereoTyp", this.StereoTyp.SelectedIndex);
-            Module1.SetStereoSidTyp(this.StereoTyp.SelectedIndex == 1);
-            int stereoAdresse = Convert.ToInt32(((string)this.StereoIO.SelectedItem).Substring(1), 16);
-            Registry.SetValue(key, "StereoIO", stereoAdresse / 32 - 1696);
-            Module1.SetStereoSidIO((ushort)stereoAdresse);
-            Registry.SetValue(key, "ScreenshotTyp", this.ScreenshotTyp.SelectedIndex);
+            if (this.StereoTyp.SelectedIndex >= 0)
+            {
+                Registry.SetValue(key, "StereoTyp", this.StereoTyp.SelectedIndex);
+                Module1.SetStereoSidTyp(this.StereoTyp.SelectedIndex == 1);
+            }
+            if (this.StereoIO.SelectedItem != null)
+            {
+                int stereoAdresse = Convert.ToInt32(((string)this.StereoIO.SelectedItem).Substring(1), 16);
+                Registry.SetValue(key, "StereoIO", stereoAdresse / 32 - 1696);
+                Module1.SetStereoSidIO((ushort)stereoAdresse);
+            }
+            if (this.ScreenshotTyp.SelectedIndex >= 0)
+            {
+                Registry.SetValue(key, "ScreenshotTyp", this.ScreenshotTyp.SelectedIndex);
+            }
             Registry.SetValue(key, "ScreenshotCounter", Typed(this.ScreenshotCounter));
-            Registry.SetValue(key, "GamePortA", this.PortA.SelectedIndex);
-            Registry.SetValue(key, "GamePortB", this.PortB.SelectedIndex);
-            Module1.SetJoyA(this.PortA.SelectedIndex - 2);
-            Module1.SetJoyB(this.PortB.SelectedIndex - 2);
+            if (this.PortA.SelectedIndex >= 0 && this.PortB.SelectedIndex >= 0)
+            {
+                Registry.SetValue(key, "GamePortA", this.PortA.SelectedIndex);
+                Registry.SetValue(key, "GamePortB", this.PortB.SelectedIndex);
+                Module1.SetJoyA(this.PortA.SelectedIndex - 2);
+                Module1.SetJoyB(this.PortB.SelectedIndex - 2);
+            }
             Registry.SetValue(key, "GameBaseDB", this.GameBaseDB.Text);
             Registry.SetValue(key, "GameBaseScreens", this.GameBaseScreens.Text);
             Registry.SetValue(key, "GB64GameDownloadLocal", this.GB64GameDownloadLocal.Text);

@@ -123,7 +123,7 @@ namespace Emu64_Net
 
         private void SidDumpForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             this.Visible = false;
         }
 

@@ -76,7 +76,7 @@ namespace Emu64_Net
 
         private void SpeedCtrlForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             this.Visible = false;
         }
 

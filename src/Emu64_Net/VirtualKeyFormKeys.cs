@@ -107,13 +107,13 @@ namespace Emu64_Net
             Graphics g = e.Graphics;
             g.ScaleTransform(scaling_x, scaling_y);
             if (Recording && blink_flip)
-                g.DrawRectangle(new Pen(Color.Red, 4), 2, 2, ws_x - 4, ws_y - 4);
+                using (Pen frame = new Pen(Color.Red, 4)) g.DrawRectangle(frame, 2, 2, ws_x - 4, ws_y - 4);
             ForEachKey(delegate (Rectangle r, int row, int col)
             {
                 if (((KeyMatrix[row] >> col) & 1) != 0)
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(128, Color.Yellow)), r);
+                    using (Brush pressed = new SolidBrush(Color.FromArgb(128, Color.Yellow))) g.FillRectangle(pressed, r);
                 if (Recording && row == RecKeyAktY && col == RecKeyAktX)
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(160, Color.Red)), r);
+                    using (Brush marked = new SolidBrush(Color.FromArgb(160, Color.Red))) g.FillRectangle(marked, r);
                 if (row == AKT_Y_KEY_OLD && col == AKT_X_KEY_OLD)
                 {
                     // corner marker at the hovered key
@@ -122,6 +122,7 @@ namespace Emu64_Net
                     g.DrawLines(pen, new Point[] { new Point(r.Right - cm_x, r.Top), new Point(r.Right, r.Top), new Point(r.Right, r.Top + cm_y) });
                     g.DrawLines(pen, new Point[] { new Point(r.Left, r.Bottom - cm_y), new Point(r.Left, r.Bottom), new Point(r.Left + cm_x, r.Bottom) });
                     g.DrawLines(pen, new Point[] { new Point(r.Right - cm_x, r.Bottom), new Point(r.Right, r.Bottom), new Point(r.Right, r.Bottom - cm_y) });
+                    pen.Dispose();
                 }
             });
         }

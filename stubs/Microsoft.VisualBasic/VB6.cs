@@ -57,13 +57,13 @@ namespace Microsoft.VisualBasic.Compatibility.VB6
             DoubleClick += (s, e) => { if (SelectedIndex >= 0) Path = (string)SelectedItem; };
         }
 
-        // The folder, its parents above it and its sub folders below it
+        // The folder, its parents above it and its sub folders below it; a drive root ("c:\") on Linux is "/"
         public string Path
         {
             get { return path; }
             set
             {
-                string full = System.IO.Path.GetFullPath(value);
+                string full = System.IO.Path.GetFullPath(System.IO.Path.DirectorySeparatorChar == '/' && Regex.IsMatch(value, @"^[A-Za-z]:\\?$") ? "/" : value);
                 if (!Directory.Exists(full)) throw new DirectoryNotFoundException(value);
                 path = full;
                 Items.Clear();
