@@ -153,9 +153,17 @@ namespace Emu64Tests
         }
 
         [Fact]
-        public void SetupWithAMissingSettingKeepsTheListsItCouldNotReadOnOk()
+        public void SetupKeepsTheSettingsItCouldNotShowOnOk()
         {
             var form = Emu64Test.StartMainForm();
+            // the joystick chosen for port 1 is no longer connected (no joysticks here)
+            SetReg("GamePortA", 2);
+            SetReg("GameBaseDB", "/gb/gb64.mdb");
+            OnModal(f => Get<Button>(f, "OK").PerformClick());
+            Emu64Test.Call(form, "mSetup_Click", null, null);
+            Assert.Equal(2, (int)Emu64Test.Reg("GamePortA"));
+            Assert.Equal("/gb/gb64.mdb", (string)Emu64Test.Reg("GameBaseDB"));
+            // a setting is missing
             Emu64Test.RemoveReg("BackupStart");
             string shown = null;
             Exception error = null;

@@ -103,8 +103,11 @@ namespace Emu64_Net
                 this.StereoIO.SelectedItem = string.Format("${0:X4}", (stereoIO + 1696) * 32);
                 this.ScreenshotTyp.SelectedIndex = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "ScreenshotTyp", null);
                 this.ScreenshotCounter.Value = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "ScreenshotCounter", null);
-                this.PortA.SelectedIndex = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortA", null);
-                this.PortB.SelectedIndex = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortB", null);
+                int portA = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortA", null);
+                int portB = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortB", null);
+                // ein nicht mehr angeschlossener Joystick bleibt ohne Auswahl
+                this.PortA.SelectedIndex = portA < this.PortA.Items.Count ? portA : -1;
+                this.PortB.SelectedIndex = portB < this.PortB.Items.Count ? portB : -1;
                 this.GameBaseDB.Text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseDB", null);
                 this.GameBaseScreens.Text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseScreens", null);
                 this.GB64GameDownloadLocal.Text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GB64GameDownloadLocal", null);
