@@ -697,7 +697,7 @@ namespace Emu64_Net
                 Module1.Sleep(100u);
                 Module1.SetReset(true, true);
             }
-            // Listen ohne Auswahl (ihr Wert fehlte beim Lesen) lassen ihre Einstellung, wie sie ist (die Ports nur zusammen)
+            // Listen ohne Auswahl (ihr Wert fehlte beim Lesen oder steht nicht in der Liste) lassen ihre Einstellung, wie sie ist (die Ports nur zusammen)
             if (this.VicTyp.SelectedIndex >= 0)
             {
                 Registry.SetValue(key, "VicTyp", this.VicTyp.SelectedIndex);
