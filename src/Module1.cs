@@ -7,7 +7,7 @@ using System.Windows.Forms;
 internal class Module1
 {
 // Merkt sich, ob die virtuelle Tastatur vor dem Aufzeichnen der Tastenbelegung sichtbar war
-public static bool rt;
+public static bool VKeyFormWasVisible;
 
 public static void Sleep(uint milliseconds)
 {

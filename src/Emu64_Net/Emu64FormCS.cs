@@ -2540,7 +2540,7 @@ namespace Emu64_Net
 			{
 				this.mVKey.Enabled = true;
 				this.mKeyLayout.Checked = false;
-				this.virtualkey_form.Visible = Module1.rt;
+				this.virtualkey_form.Visible = Module1.VKeyFormWasVisible;
 				this.virtualkey_form.EndKeyRecord();
 				Module1.SaveKeymap(value + "KEYMAP.KEY");
 			}
@@ -2548,8 +2548,8 @@ namespace Emu64_Net
 			{
 				this.mVKey.Enabled = false;
 				this.mKeyLayout.Checked = true;
-				Module1.rt = this.virtualkey_form.Visible;
-				if (!Module1.rt)
+				Module1.VKeyFormWasVisible = this.virtualkey_form.Visible;
+				if (!Module1.VKeyFormWasVisible)
 				{
 					this.virtualkey_form.Visible = true;
 				}
