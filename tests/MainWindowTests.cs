@@ -75,7 +75,7 @@ namespace Emu64Tests
             Assert.Equal(3, file.dateityp);
             var number = new ComandLineItem("2");
             Assert.Equal(2, number.typ);
-            Assert.Equal(2, number.integer);
+            Assert.Equal(2, number.nummer);
             Assert.Equal(4, new ComandLineItem("-autostart").comand);
             Assert.Equal(-1, new ComandLineItem("-gibtsnicht").comand);
             Assert.Equal(-1, new ComandLineItem("liesmich.txt").dateityp);

@@ -9,7 +9,7 @@ namespace Emu64_Net
         public int typ;          // 1 = Befehl, 2 = Nummer, 3 = Datei
         public int dateityp = -1; // 0 = D64, 1 = G64, 2 = PRG, 3 = P00, 4 = T64, 5 = FRZ, 6 = CRT
         public int comand = -1;  // 0 = Hardreset, 1 = Softreset, 2 = Beenden, 3 = Nur einlegen, 4 = Exportieren und starten, 5 = Cube Modus
-        public int integer;
+        public int nummer;
         public string arg_str;
 
         static readonly string[] Befehle = { "-hardreset", "-softreset", "-exit", "-insert", "-autostart", "-cube" };
@@ -23,7 +23,7 @@ namespace Emu64_Net
                 typ = 1;
                 comand = Array.IndexOf(Befehle, arg.ToLowerInvariant());
             }
-            else if (int.TryParse(arg, out integer))
+            else if (int.TryParse(arg, out nummer))
             {
                 typ = 2;
             }

@@ -331,29 +331,22 @@ namespace Emu64_Net
 			bool constructed = false;
 			try
 			{
-				Size size;
 				this.activated = true;
 				this.fullscreen = false;
 				this.sidplayermode = false;
 				this.aspectratio = false;
 				this.InitializeComponent();
-				Point location = new Point(0, this.Emu64Menu.Height);
-				this.C64ScreenOut.Location = location;
-				Point location2 = new Point(0, this.Emu64Menu.Height);
-				this.SIDPlayerLayout.Location = location2;
-				int sound = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundSampleRate", null);
-				int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundPufferTime", null);
+				this.C64ScreenOut.Location = new Point(0, this.Emu64Menu.Height);
+				this.SIDPlayerLayout.Location = new Point(0, this.Emu64Menu.Height);
+				int sampleRate = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundSampleRate", null);
+				int pufferTime = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundPufferTime", null);
 				IntPtr formHandle = this.Handle;
 				IntPtr screenHandle = this.C64ScreenOut.Handle;
-				Module1.InitC64(screenHandle.ToPointer(), formHandle.ToPointer(), this.StatusLeiste.Height + this.Emu64Menu.Height, sound, num);
+				Module1.InitC64(screenHandle.ToPointer(), formHandle.ToPointer(), this.StatusLeiste.Height + this.Emu64Menu.Height, sampleRate, pufferTime);
 				this.SIDPlayerLayout.Width = this.Width;
-				size = this.ClientSize;
-				int num2 = size.Height - this.Emu64Menu.Height;
-				this.SIDPlayerLayout.Height = num2 - this.StatusLeiste.Height;
-				size = this.ClientSize;
-				int num3 = this.Emu64Menu.Height + this.StatusLeiste.Height;
-				this.ycorrect = num3 - size.Height + this.Height;
-				this.widthRatio = (double)this.C64ScreenOut.Width / (double)this.C64ScreenOut.Height;
+				this.SIDPlayerLayout.Height = this.ClientSize.Height - this.Emu64Menu.Height - this.StatusLeiste.Height;
+				this.ycorrect = this.Emu64Menu.Height + this.StatusLeiste.Height - this.ClientSize.Height + this.Height;
+				this.widthRatio = (double)this.C64ScreenOut.Width / this.C64ScreenOut.Height;
 				this.heightRatio = 1.0;
 				this.ModInfo = new C64.ModulInfo[5]
 				{
@@ -378,14 +371,10 @@ namespace Emu64_Net
 				this.ModInfo[4].Name = Module1.SDPlayerGetModulName();
 				this.ModInfo[4].Version = Module1.SDPlayerGetModulVersion();
 				this.ModInfo[4].Release = Module1.SDPlayerGetModulRelease();
-				C64.BreakPointDelegate breakPointDelegate = this.BreakPointProc;
-				this.BreakPoint = breakPointDelegate;
-				IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(breakPointDelegate);
-				Module1.SetBreakpointProc(functionPointerForDelegate.ToPointer());
-				C64.ZyklusDelegate zyklusDelegate = this.ZyklusProc;
-				this.Zyklus = zyklusDelegate;
-				IntPtr functionPointerForDelegate2 = Marshal.GetFunctionPointerForDelegate(zyklusDelegate);
-				Module1.SetZyklusProc(functionPointerForDelegate2.ToPointer());
+				this.BreakPoint = this.BreakPointProc;
+				Module1.SetBreakpointProc(Marshal.GetFunctionPointerForDelegate(this.BreakPoint).ToPointer());
+				this.Zyklus = this.ZyklusProc;
+				Module1.SetZyklusProc(Marshal.GetFunctionPointerForDelegate(this.Zyklus).ToPointer());
 				this.pal_setup_form = new PalVideoSetupForm();
 				this.speed_form = new SpeedCtrlForm();
 				this.debugger_form = new DebuggerForm();
@@ -394,33 +383,20 @@ namespace Emu64_Net
 				this.siddump_form = new SidDumpForm();
 				this.crt_form = new CRTForm(this.CRTMessage);
 				this.lan64_form = new Lan64Form();
-				VirtualKeyForm virtualKeyForm = new VirtualKeyForm();
-				this.virtualkey_form = virtualKeyForm;
-				C64.KeyhookDelegate keyhookDelegate = virtualKeyForm.KeyhookProc;
-				this.Keyhook = keyhookDelegate;
-				IntPtr functionPointerForDelegate3 = Marshal.GetFunctionPointerForDelegate(keyhookDelegate);
-				Module1.SetKeyhookProc(functionPointerForDelegate3.ToPointer());
+				this.virtualkey_form = new VirtualKeyForm();
+				this.Keyhook = this.virtualkey_form.KeyhookProc;
+				Module1.SetKeyhookProc(Marshal.GetFunctionPointerForDelegate(this.Keyhook).ToPointer());
 				this.floppy_form.lan64form = this.lan64_form;
 				this.Timer1.Enabled = true;
 				this.SetupFromRegistry();
 				this.SetRomSetMenue();
 				string[] commandLineArgs = Environment.GetCommandLineArgs();
-				string[] array = new string[commandLineArgs.Length - 1];
-				int num4 = 0;
-				if (num4 <= array.Length - 1)
+				string[] args = new string[commandLineArgs.Length - 1];
+				for (int i = 0; i < args.Length; i++)
 				{
-					while (true)
-					{
-						int num5 = num4 + 1;
-						array[num4] = string.Copy(commandLineArgs[num5]);
-						if (num4 == array.Length - 1)
-						{
-							break;
-						}
-						num4 = num5;
-					}
+					args[i] = string.Copy(commandLineArgs[i + 1]);
 				}
-				this.ExcecuteComandline(array);
+				this.ExcecuteComandline(args);
 				if (File.Exists((string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FreezPath", null) + "\\DT90.frz"))
 				{
 					this.dT88ToolStripMenuItem.Visible = true;
@@ -438,21 +414,14 @@ namespace Emu64_Net
 
 		public unsafe void ExcecuteComandline(string[] args)
 		{
-			int num = args.Length;
-			if (num != 0)
+			if (args.Length != 0)
 			{
-				ComandLineItem[] array = new ComandLineItem[num - 1 + 1];
-				int num2 = 0;
-				if (num2 <= array.Length - 1)
+				ComandLineItem[] items = new ComandLineItem[args.Length];
+				for (int i = 0; i < items.Length; i++)
 				{
-					do
-					{
-						array[num2] = new ComandLineItem(args[num2]);
-						num2++;
-					}
-					while (num2 <= array.Length - 1);
+					items[i] = new ComandLineItem(args[i]);
 				}
-				ComandLineItem comandLineItem = array[0];
+				ComandLineItem comandLineItem = items[0];
 				if (comandLineItem.typ == 3)
 				{
 					if (this.CRTMessage.Text == "MODUL AN")
@@ -460,54 +429,49 @@ namespace Emu64_Net
 						Module1.RemoveCRT();
 						this.CRTMessage.Text = "";
 					}
-					comandLineItem = array[0];
 					switch (comandLineItem.dateityp)
 					{
 					case 0:
 					{
-						int num4 = array.Length;
-						switch (num4)
+						switch (items.Length)
 						{
 						case 1:
 							Module1.AutoC64Load(comandLineItem.arg_str);
 							break;
 						default:
-							if (num4 > 1)
+							if (items.Length > 1)
 							{
-								ComandLineItem comandLineItem5 = array[1];
-								switch (comandLineItem5.typ)
+								switch (items[1].typ)
 								{
 								case 2:
-									if (num4 > 2)
+									if (items.Length > 2)
 									{
-										ComandLineItem comandLineItem4 = array[2];
-										if (comandLineItem4.typ == 1 && comandLineItem4.comand == 4)
+										if (items[2].typ == 1 && items[2].comand == 4)
 										{
 											Module1.UnLoadDiskImage();
-											Module1.LoadDiskImage(array[0].arg_str);
-											string text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "TempPath", null) + "\\tmp.prg";
-											Module1.ExportPRG(array[1].integer, text);
-											Module1.AutoC64Load(text);
-											File.Delete(text);
+											Module1.LoadDiskImage(items[0].arg_str);
+											string tmpPrg = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "TempPath", null) + "\\tmp.prg";
+											Module1.ExportPRG(items[1].nummer, tmpPrg);
+											Module1.AutoC64Load(tmpPrg);
+											File.Delete(tmpPrg);
 										}
 										else
 										{
 											Module1.UnLoadDiskImage();
-											Module1.LoadDiskImage(array[0].arg_str);
-											Module1.LoadPRGFromD64(new string((sbyte*)Module1.GetD64FileInfo(array[1].integer)), 3);
+											Module1.LoadDiskImage(items[0].arg_str);
+											Module1.LoadPRGFromD64(new string((sbyte*)Module1.GetD64FileInfo(items[1].nummer)), 3);
 										}
 									}
 									else
 									{
 										Module1.UnLoadDiskImage();
-										Module1.LoadDiskImage(array[0].arg_str);
-										Module1.LoadPRGFromD64(new string((sbyte*)Module1.GetD64FileInfo(array[1].integer)), 3);
+										Module1.LoadDiskImage(items[0].arg_str);
+										Module1.LoadPRGFromD64(new string((sbyte*)Module1.GetD64FileInfo(items[1].nummer)), 3);
 									}
 									break;
 								case 1:
 								{
-									ComandLineItem comandLineItem3 = comandLineItem5;
-									switch (comandLineItem3.comand)
+									switch (items[1].comand)
 									{
 									case 0:
 									case 1:
@@ -516,28 +480,26 @@ namespace Emu64_Net
 									case 4:
 									{
 										Module1.UnLoadDiskImage();
-										Module1.LoadDiskImage(array[0].arg_str);
-										string text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "TempPath", null) + "\\tmp.prg";
-										Module1.ExportPRG(0, text);
-										Module1.AutoC64Load(text);
-										File.Delete(text);
+										Module1.LoadDiskImage(items[0].arg_str);
+										string tmpPrg = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "TempPath", null) + "\\tmp.prg";
+										Module1.ExportPRG(0, tmpPrg);
+										Module1.AutoC64Load(tmpPrg);
+										File.Delete(tmpPrg);
 										break;
 									}
 									case 3:
 									{
 										Module1.UnLoadDiskImage();
-										Module1.LoadDiskImage(array[0].arg_str);
-										if (array.Length != 3)
+										Module1.LoadDiskImage(items[0].arg_str);
+										if (items.Length != 3)
 										{
 											break;
 										}
-										ComandLineItem comandLineItem2 = array[2];
-										if (comandLineItem2.comand == 0)
+										if (items[2].comand == 0)
 										{
 											this.mHardreset_Click(null, null);
 										}
-										comandLineItem2 = array[2];
-										if (comandLineItem2.comand == 1)
+										if (items[2].comand == 1)
 										{
 											this.mSoftreset_Click(null, null);
 										}
@@ -557,19 +519,17 @@ namespace Emu64_Net
 					}
 					case 1:
 					{
-						int num3 = array.Length;
-						switch (num3)
+						switch (items.Length)
 						{
 						case 1:
 							Module1.AutoC64Load(comandLineItem.arg_str);
 							break;
 						default:
-							if (num3 > 1)
+							if (items.Length > 1)
 							{
-								ComandLineItem comandLineItem3 = array[1];
-								if (comandLineItem3.typ == 1)
+								if (items[1].typ == 1)
 								{
-									switch (comandLineItem3.comand)
+									switch (items[1].comand)
 									{
 									case 0:
 									case 1:
@@ -578,18 +538,16 @@ namespace Emu64_Net
 									case 3:
 									{
 										Module1.UnLoadDiskImage();
-										Module1.LoadDiskImage(array[0].arg_str);
-										if (array.Length != 3)
+										Module1.LoadDiskImage(items[0].arg_str);
+										if (items.Length != 3)
 										{
 											break;
 										}
-										ComandLineItem comandLineItem2 = array[2];
-										if (comandLineItem2.comand == 0)
+										if (items[2].comand == 0)
 										{
 											this.mHardreset_Click(null, null);
 										}
-										comandLineItem2 = array[2];
-										if (comandLineItem2.comand == 1)
+										if (items[2].comand == 1)
 										{
 											this.mSoftreset_Click(null, null);
 										}
@@ -620,7 +578,6 @@ namespace Emu64_Net
 				}
 				else if (comandLineItem.typ == 1)
 				{
-					comandLineItem = array[0];
 					switch (comandLineItem.comand)
 					{
 					case 0:
@@ -634,8 +591,8 @@ namespace Emu64_Net
 						break;
 					case 5:
 					{
-						string text2 = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null) + "cube.x";
-						Module1.SetCubeMode(true, text2);
+						string cubeFile = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null) + "cube.x";
+						Module1.SetCubeMode(true, cubeFile);
 						break;
 					}
 					}
