@@ -34,13 +34,4 @@ namespace Emu64_Net
             }
         }
     }
-
-    // Fensterrechteck der WM_SIZING Nachricht
-    public struct REC
-    {
-        public int Left;
-        public int Top;
-        public int Right;
-        public int Bottom;
-    }
 }

@@ -608,7 +608,7 @@ namespace Emu64_Net
 				{
 					if ((Control.ModifierKeys & Keys.Shift) == 0)
 					{
-						REC* ptr = (REC*)m.LParam.ToPointer();
+						RECT* ptr = (RECT*)m.LParam.ToPointer();
 						if (m.WParam.ToInt32() == 8)
 						{
 							ptr->Bottom = (int)((double)this.Width * this.heightRatio / this.widthRatio) + this.ycorrect + ptr->Top;
@@ -618,12 +618,12 @@ namespace Emu64_Net
 				}
 				else if ((Control.ModifierKeys & Keys.Shift) != 0)
 				{
-					REC* ptr2 = (REC*)m.LParam.ToPointer();
+					RECT* ptr = (RECT*)m.LParam.ToPointer();
 					if (m.WParam.ToInt32() == 8)
 					{
-						ptr2->Bottom = (int)((double)this.Width * this.heightRatio / this.widthRatio) + this.ycorrect + ptr2->Top;
+						ptr->Bottom = (int)((double)this.Width * this.heightRatio / this.widthRatio) + this.ycorrect + ptr->Top;
 					}
-					m.LParam = (IntPtr)(void*)ptr2;
+					m.LParam = (IntPtr)(void*)ptr;
 				}
 			}
 			base.WndProc(ref m);
@@ -648,62 +648,56 @@ namespace Emu64_Net
 
 		private void SetToolTip_JoySwap(int PortA, int PortB)
 		{
-			string text;
+			string port1;
 			switch (PortA)
 			{
 			case 0:
-				text = "Kein Joystick";
+				port1 = "Kein Joystick";
 				break;
 			case 1:
-				text = "Emulation über Tastatur";
+				port1 = "Emulation über Tastatur";
 				break;
 			default:
-				text = Module1.GetJoyName(PortA - 2);
+				port1 = Module1.GetJoyName(PortA - 2);
 				break;
 			}
-			string arg;
+			string port2;
 			switch (PortB)
 			{
 			case 0:
-				arg = "Kein Joystick";
+				port2 = "Kein Joystick";
 				break;
 			case 1:
-				arg = "Emulation über Tastatur";
+				port2 = "Emulation über Tastatur";
 				break;
 			default:
-				arg = Module1.GetJoyName(PortB - 2);
+				port2 = Module1.GetJoyName(PortB - 2);
 				break;
 			}
-			this.mPortSwap.ToolTipText = string.Format("Aktuelle Einstellung:\n\nPort 1: {0}\nPort 2: {1}", text, arg);
+			this.mPortSwap.ToolTipText = string.Format("Aktuelle Einstellung:\n\nPort 1: {0}\nPort 2: {1}", port1, port2);
 		}
 
 		private void SetRomSetMenue()
 		{
 			string path = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null);
-			string text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Romset", null);
+			string romset = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Romset", null);
 			this.MRomSets.Name = "MRomSets";
 			this.MRomSets.Size = new Size(152, 22);
 			this.MRomSets.Text = "ROM Sets";
 			this.MRomSets.DropDownItems.Clear();
 			string[] directories = Directory.GetDirectories(path + "ROMSETS");
-			int num = 0;
-			if (num <= directories.Length - 1)
+			for (int i = 0; i < directories.Length; i++)
 			{
-				do
+				FileInfo fileInfo = new FileInfo(directories[i]);
+				this.MRomSets.DropDownItems.Add(fileInfo.Name);
+				this.MRomSets.DropDownItems[i].Name = fileInfo.Name;
+				this.MRomSets.DropDownItems[i].Click += new EventHandler(RomSetSel_Click);
+				if (this.MRomSets.DropDownItems[i].Name == romset)
 				{
-					FileInfo fileInfo = new FileInfo(directories[num]);
-					this.MRomSets.DropDownItems.Add(fileInfo.Name);
-					this.MRomSets.DropDownItems[num].Name = fileInfo.Name;
-					this.MRomSets.DropDownItems[num].Click += new EventHandler(RomSetSel_Click);
-					if (this.MRomSets.DropDownItems[num].Name == text)
-					{
-						ToolStripMenuItem toolStripMenuItem = (ToolStripMenuItem)this.MRomSets.DropDownItems[num];
-						toolStripMenuItem.Checked = true;
-						this.OldRomSetSel = toolStripMenuItem;
-					}
-					num++;
+					ToolStripMenuItem toolStripMenuItem = (ToolStripMenuItem)this.MRomSets.DropDownItems[i];
+					toolStripMenuItem.Checked = true;
+					this.OldRomSetSel = toolStripMenuItem;
 				}
-				while (num <= directories.Length - 1);
 			}
 		}
 
@@ -729,114 +723,114 @@ namespace Emu64_Net
 			if (this != null)
 			{
 				base.WindowState = FormWindowState.Normal;
-				int value = ((ushort)base.Location.X << 16) | (ushort)base.Location.Y;
-				object value2 = ((ushort)this.Width << 16) | (ushort)this.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64FormPos", value);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64FormSize", value2);
+				int pos = ((ushort)base.Location.X << 16) | (ushort)base.Location.Y;
+				int size = ((ushort)this.Width << 16) | (ushort)this.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64FormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64FormSize", size);
 			}
 			if (this.pal_setup_form != null)
 			{
 				this.pal_setup_form.WindowState = FormWindowState.Normal;
-				int value3 = ((ushort)this.pal_setup_form.Location.X << 16) | (ushort)this.pal_setup_form.Location.Y;
-				object value4 = ((ushort)this.pal_setup_form.Width << 16) | (ushort)this.pal_setup_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PalSetupFormPos", value3);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PalSetupFormSize", value4);
+				int pos = ((ushort)this.pal_setup_form.Location.X << 16) | (ushort)this.pal_setup_form.Location.Y;
+				int size = ((ushort)this.pal_setup_form.Width << 16) | (ushort)this.pal_setup_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PalSetupFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PalSetupFormSize", size);
 			}
 			if (this.speed_form != null)
 			{
 				this.speed_form.WindowState = FormWindowState.Normal;
-				int value5 = ((ushort)this.speed_form.Location.X << 16) | (ushort)this.speed_form.Location.Y;
-				object value6 = ((ushort)this.speed_form.Width << 16) | (ushort)this.speed_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SpeedFormPos", value5);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SpeedFormSize", value6);
+				int pos = ((ushort)this.speed_form.Location.X << 16) | (ushort)this.speed_form.Location.Y;
+				int size = ((ushort)this.speed_form.Width << 16) | (ushort)this.speed_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SpeedFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SpeedFormSize", size);
 			}
 			if (this.debugger_form != null)
 			{
 				this.debugger_form.WindowState = FormWindowState.Normal;
-				int value7 = ((ushort)this.debugger_form.Location.X << 16) | (ushort)this.debugger_form.Location.Y;
-				object value8 = ((ushort)this.debugger_form.Width << 16) | (ushort)this.debugger_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DebuggerFormPos", value7);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DebuggerFormSize", value8);
+				int pos = ((ushort)this.debugger_form.Location.X << 16) | (ushort)this.debugger_form.Location.Y;
+				int size = ((ushort)this.debugger_form.Width << 16) | (ushort)this.debugger_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DebuggerFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DebuggerFormSize", size);
 			}
 			if (this.floppy_form != null)
 			{
 				this.floppy_form.WindowState = FormWindowState.Normal;
-				int value9 = ((ushort)this.floppy_form.Location.X << 16) | (ushort)this.floppy_form.Location.Y;
-				object value10 = ((ushort)this.floppy_form.Width << 16) | (ushort)this.floppy_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FloppyFormPos", value9);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FloppyFormSize", value10);
+				int pos = ((ushort)this.floppy_form.Location.X << 16) | (ushort)this.floppy_form.Location.Y;
+				int size = ((ushort)this.floppy_form.Width << 16) | (ushort)this.floppy_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FloppyFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FloppyFormSize", size);
 			}
 			if (this.datasette_form != null)
 			{
 				this.datasette_form.WindowState = FormWindowState.Normal;
-				int value11 = ((ushort)this.datasette_form.Location.X << 16) | (ushort)this.datasette_form.Location.Y;
-				object value12 = ((ushort)this.datasette_form.Width << 16) | (ushort)this.datasette_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DatasetteFormPos", value11);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DatasetteFormSize", value12);
+				int pos = ((ushort)this.datasette_form.Location.X << 16) | (ushort)this.datasette_form.Location.Y;
+				int size = ((ushort)this.datasette_form.Width << 16) | (ushort)this.datasette_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DatasetteFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "DatasetteFormSize", size);
 			}
 			if (this.siddump_form != null)
 			{
 				this.siddump_form.WindowState = FormWindowState.Normal;
-				int value13 = ((ushort)this.siddump_form.Location.X << 16) | (ushort)this.siddump_form.Location.Y;
-				object value14 = ((ushort)this.siddump_form.Width << 16) | (ushort)this.siddump_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SidDumpFormPos", value13);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SidDumpFormSize", value14);
+				int pos = ((ushort)this.siddump_form.Location.X << 16) | (ushort)this.siddump_form.Location.Y;
+				int size = ((ushort)this.siddump_form.Width << 16) | (ushort)this.siddump_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SidDumpFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SidDumpFormSize", size);
 			}
 			if (this.crt_form != null)
 			{
 				this.crt_form.WindowState = FormWindowState.Normal;
-				int value15 = ((ushort)this.crt_form.Location.X << 16) | (ushort)this.crt_form.Location.Y;
-				object value16 = ((ushort)this.crt_form.Width << 16) | (ushort)this.crt_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "CRTFormPos", value15);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "CRTFormSize", value16);
+				int pos = ((ushort)this.crt_form.Location.X << 16) | (ushort)this.crt_form.Location.Y;
+				int size = ((ushort)this.crt_form.Width << 16) | (ushort)this.crt_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "CRTFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "CRTFormSize", size);
 			}
 			if (this.lan64_form != null)
 			{
 				this.lan64_form.WindowState = FormWindowState.Normal;
-				int value17 = ((ushort)this.lan64_form.Location.X << 16) | (ushort)this.lan64_form.Location.Y;
-				object value18 = ((ushort)this.lan64_form.Width << 16) | (ushort)this.lan64_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Lan64FormPos", value17);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Lan64FormSize", value18);
+				int pos = ((ushort)this.lan64_form.Location.X << 16) | (ushort)this.lan64_form.Location.Y;
+				int size = ((ushort)this.lan64_form.Width << 16) | (ushort)this.lan64_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Lan64FormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Lan64FormSize", size);
 			}
 			if (this.virtualkey_form != null)
 			{
 				this.virtualkey_form.WindowState = FormWindowState.Normal;
-				int value19 = ((ushort)this.virtualkey_form.Location.X << 16) | (ushort)this.virtualkey_form.Location.Y;
-				object value20 = ((ushort)this.virtualkey_form.Width << 16) | (ushort)this.virtualkey_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "VKeyFormPos", value19);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "VKeyFormSize", value20);
+				int pos = ((ushort)this.virtualkey_form.Location.X << 16) | (ushort)this.virtualkey_form.Location.Y;
+				int size = ((ushort)this.virtualkey_form.Width << 16) | (ushort)this.virtualkey_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "VKeyFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "VKeyFormSize", size);
 			}
 			if (this.assembler_form != null)
 			{
 				this.assembler_form.WindowState = FormWindowState.Normal;
-				int value21 = ((ushort)this.assembler_form.Location.X << 16) | (ushort)this.assembler_form.Location.Y;
-				object value22 = ((ushort)this.assembler_form.Width << 16) | (ushort)this.assembler_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormPos", value21);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormSize", value22);
+				int pos = ((ushort)this.assembler_form.Location.X << 16) | (ushort)this.assembler_form.Location.Y;
+				int size = ((ushort)this.assembler_form.Width << 16) | (ushort)this.assembler_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormSize", size);
 			}
 			if (this.gamebase_form != null)
 			{
 				this.gamebase_form.WindowState = FormWindowState.Normal;
-				int value23 = ((ushort)this.gamebase_form.Location.X << 16) | (ushort)this.gamebase_form.Location.Y;
-				object value24 = ((ushort)this.gamebase_form.Width << 16) | (ushort)this.gamebase_form.Height;
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", value23);
-				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", value24);
+				int pos = ((ushort)this.gamebase_form.Location.X << 16) | (ushort)this.gamebase_form.Location.Y;
+				int size = ((ushort)this.gamebase_form.Width << 16) | (ushort)this.gamebase_form.Height;
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", pos);
+				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", size);
 			}
 			if (this.components != null)
 			{
 				this.components.Dispose();
 			}
-			string text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FreezPath", null) + "\\backup.frz";
-			if (!this.sidplayermode && Module1.SaveFreez(text) != 0)
+			string backupFile = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "FreezPath", null) + "\\backup.frz";
+			if (!this.sidplayermode && Module1.SaveFreez(backupFile) != 0)
 			{
 				MessageBox.Show("C64 Zustand konnte nicht gesichert werden!", "Emu64 Fehler !!");
 			}
-			string text2 = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Daten", null);
+			string daten = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Daten", null);
 			if (this.mKeyLayout.Checked)
 			{
-				Module1.SaveKeymap(text2 + "KEYMAP.KEY");
+				Module1.SaveKeymap(daten + "KEYMAP.KEY");
 			}
-			Module1.SaveREU(text2 + "EMU64.REU");
+			Module1.SaveREU(daten + "EMU64.REU");
 			this.debugger_form.Animation_Stop();
 			if (this.pal_setup_form != null)
 			{
