@@ -1886,15 +1886,10 @@ namespace Emu64_Net
 
 		private void Emu64Form_Resize(object sender, EventArgs e)
 		{
-			Size size = base.ClientSize;
-			this.C64ScreenOut.Width = size.Width;
-			size = base.ClientSize;
-			int num = size.Height - this.Emu64Menu.Height;
-			this.C64ScreenOut.Height = num - this.StatusLeiste.Height;
+			this.C64ScreenOut.Width = base.ClientSize.Width;
+			this.C64ScreenOut.Height = base.ClientSize.Height - this.Emu64Menu.Height - this.StatusLeiste.Height;
 			this.SIDPlayerLayout.Width = this.Width;
-			size = base.ClientSize;
-			int num2 = size.Height - this.Emu64Menu.Height;
-			this.SIDPlayerLayout.Height = num2 - this.StatusLeiste.Height;
+			this.SIDPlayerLayout.Height = base.ClientSize.Height - this.Emu64Menu.Height - this.StatusLeiste.Height;
 		}
 
 		private void mDebugger_Click(object sender, EventArgs e)
@@ -1923,9 +1918,8 @@ namespace Emu64_Net
 				"Test 3"
 			};
 			this.t64auswahl_form = new T64AuswahlForm(items);
-			T64AuswahlForm t64AuswahlForm = this.t64auswahl_form;
-			t64AuswahlForm.ShowDialog(this.Owner);
-			t64AuswahlForm.Dispose();
+			this.t64auswahl_form.ShowDialog(this.Owner);
+			this.t64auswahl_form.Dispose();
 		}
 
 		private void mPRGLaden_Click(object sender, EventArgs e)
@@ -1945,9 +1939,8 @@ namespace Emu64_Net
 				"Test 3"
 			};
 			this.t64auswahl_form = new T64AuswahlForm(items);
-			T64AuswahlForm t64AuswahlForm = this.t64auswahl_form;
-			t64AuswahlForm.ShowDialog(this.Owner);
-			t64AuswahlForm.Dispose();
+			this.t64auswahl_form.ShowDialog(this.Owner);
+			this.t64auswahl_form.Dispose();
 		}
 
 		private void mEmu64Beenden_Click(object sender, EventArgs e)
@@ -1987,8 +1980,8 @@ namespace Emu64_Net
 
 		private void C64ScreenOut_DragDrop(object sender, DragEventArgs e)
 		{
-			string[] array = (string[])e.Data.GetData(DataFormats.FileDrop);
-			if (Module1.AutoC64Load(array[0]) == 4)
+			string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+			if (Module1.AutoC64Load(files[0]) == 4)
 			{
 				this.CRTMessage.Text = "MODUL AN";
 				this.StatusLeite_REUStatus.Visible = false;
@@ -2055,9 +2048,8 @@ namespace Emu64_Net
 		private void mInfo_Click(object sender, EventArgs e)
 		{
 			this.info_form = new InfoForm(this.ModInfo);
-			InfoForm infoForm = this.info_form;
-			infoForm.ShowDialog(this.Owner);
-			infoForm.Dispose();
+			this.info_form.ShowDialog(this.Owner);
+			this.info_form.Dispose();
 		}
 
 		private void AfterSetup()
@@ -2094,10 +2086,8 @@ namespace Emu64_Net
 			}
 			this.SetToolTip_JoySwap(this.setup_form.PortA.SelectedIndex, this.setup_form.PortB.SelectedIndex);
 			this.SetRomSetMenue();
-			int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoIO", null);
-			num = num + 1 + 1695;
-			num *= 32;
-			this.StatusLeiste_Stereo.ToolTipText = $"Zweiter SID liegt im IO Bereich: ${num:X4}";
+			int stereoSidAdresse = ((int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoIO", null) + 1696) * 32;
+			this.StatusLeiste_Stereo.ToolTipText = $"Zweiter SID liegt im IO Bereich: ${stereoSidAdresse:X4}";
 			if ((int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoEnable", null) == 0)
 			{
 				this.StatusLeiste_Stereo.Text = "Stereo SID: Aus";
@@ -2132,25 +2122,20 @@ namespace Emu64_Net
 
 		private void mSetup_Click(object sender, EventArgs e)
 		{
-			Point location = this.Location;
-			Size size = this.Size;
-			this.setup_form = new SetupForm(this, size, location);
-			SetupForm setupForm = this.setup_form;
-			setupForm.ShowDialog(this.Owner);
+			this.setup_form = new SetupForm(this, this.Size, this.Location);
+			this.setup_form.ShowDialog(this.Owner);
 			this.AfterSetup();
-			setupForm.Dispose();
+			this.setup_form.Dispose();
 		}
 
 		private void StatusLeiste_SoundEnable_Click(object sender, EventArgs e)
 		{
-			int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundEnable", null);
-			if (num == 0)
+			if ((int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundEnable", null) == 0)
 			{
 				this.StatusLeiste_SoundEnable.Text = "Sound: An";
 				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SoundEnable", 1);
 				Module1.SetSoundEmulation(true);
-				num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SidCycleExact", null);
-				if (num == 1)
+				if ((int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "SidCycleExact", null) == 1)
 				{
 					Module1.SetSidCycleExact(true);
 				}
@@ -2227,10 +2212,10 @@ namespace Emu64_Net
 				this.assembler_form = new AssemblerForm();
 				try
 				{
-					int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormPos", null);
-					int num2 = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormSize", null);
-					this.assembler_form.Location = new Point(num >> 16, num & 0xFFFF);
-					this.assembler_form.Size = new Size(num2 >> 16, num2 & 0xFFFF);
+					int pos = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormPos", null);
+					int size = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AssemblerFormSize", null);
+					this.assembler_form.Location = new Point(pos >> 16, pos & 0xFFFF);
+					this.assembler_form.Size = new Size(size >> 16, size & 0xFFFF);
 				}
 				catch (Exception)
 				{
@@ -2296,9 +2281,9 @@ namespace Emu64_Net
 				this.OldRomSetSel = toolStripMenuItem;
 				Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Romset", toolStripMenuItem.Name);
 				string path = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null);
-				string str = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Romset", null);
-				var path2 = path + "ROMSETS\\" + str + "\\";
-				if (!Module1.LoadRoms(path2 + "kernal.rom", path2 + "basic.rom", path2 + "char.rom", path2 + "1541.rom"))
+				string romset = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Romset", null);
+				string romsetPath = path + "ROMSETS\\" + romset + "\\";
+				if (!Module1.LoadRoms(romsetPath + "kernal.rom", romsetPath + "basic.rom", romsetPath + "char.rom", romsetPath + "1541.rom"))
 				{
 					MessageBox.Show("Fehler beim Laden der C64 Roms");
 				}
@@ -2420,13 +2405,13 @@ namespace Emu64_Net
 
 		private void mPortSwap_Click(object sender, EventArgs e)
 		{
-			int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortB", null);
-			int num2 = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortA", null);
-			this.SetToolTip_JoySwap(num, num2);
-			Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortA", num);
-			Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortB", num2);
-			Module1.SetJoyA(num - 2);
-			Module1.SetJoyB(num2 - 2);
+			int portB = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortB", null);
+			int portA = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortA", null);
+			this.SetToolTip_JoySwap(portB, portA);
+			Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortA", portB);
+			Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamePortB", portA);
+			Module1.SetJoyA(portB - 2);
+			Module1.SetJoyB(portA - 2);
 		}
 
 		private void VKS65_Click(object sender, EventArgs e)
@@ -2486,14 +2471,14 @@ namespace Emu64_Net
 
 		private void mKeyLayout_Click(object sender, EventArgs e)
 		{
-			string value = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Daten", null);
+			string daten = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Daten", null);
 			if (this.mKeyLayout.Checked)
 			{
 				this.mVKey.Enabled = true;
 				this.mKeyLayout.Checked = false;
 				this.virtualkey_form.Visible = Module1.VKeyFormWasVisible;
 				this.virtualkey_form.EndKeyRecord();
-				Module1.SaveKeymap(value + "KEYMAP.KEY");
+				Module1.SaveKeymap(daten + "KEYMAP.KEY");
 			}
 			else
 			{
@@ -2513,38 +2498,38 @@ namespace Emu64_Net
 		{
 			if (DialogResult.Yes == MessageBox.Show("Möchten Sie wirklich die Tastenbelegung\nauf die Standard Belegung zurücksetzen ?", "Achtung!", MessageBoxButtons.YesNo))
 			{
-				string str = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Daten", null);
-				Module1.LoadKeymap(str + "DEFAULT_KEYMAP.KEY");
-				Module1.SaveKeymap(str + "KEYMAP.KEY");
+				string daten = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Daten", null);
+				Module1.LoadKeymap(daten + "DEFAULT_KEYMAP.KEY");
+				Module1.SaveKeymap(daten + "KEYMAP.KEY");
 			}
 		}
 
 		private void mHandbuch_Click(object sender, EventArgs e)
 		{
-			string str = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null);
+			string emu64Path = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null);
 			ProcessStartInfo processStartInfo = new ProcessStartInfo();
-			processStartInfo.FileName = str + "Emu64.chm";
+			processStartInfo.FileName = emu64Path + "Emu64.chm";
 			Process.Start(processStartInfo);
 		}
 
 		private void mGamebase_Click(object sender, EventArgs e)
 		{
-			string text = null;
-			string text3 = null;
+			string gameBaseDB = null;
+			string gamesLocal = null;
 			try
 			{
-				text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseDB", null);
-				string text2 = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseScreens", null);
-				text3 = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GB64GameDownloadLocal", null);
+				gameBaseDB = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseDB", null);
+				string gameBaseScreens = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseScreens", null);
+				gamesLocal = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GB64GameDownloadLocal", null);
 			}
 			catch
 			{
 				MessageBox.Show("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", "Emu64 Fehler !!");
 				return;
 			}
-			if (text != "" && text3 != "")
+			if (gameBaseDB != "" && gamesLocal != "")
 			{
-				if (!File.Exists(text))
+				if (!File.Exists(gameBaseDB))
 				{
 					MessageBox.Show("Der Pfad zur GameBase Datenbank stimmt nicht mehr.\nÜberprüfen Sie bitte ihre Einstellungen.");
 					return;
@@ -2568,10 +2553,10 @@ namespace Emu64_Net
 					{
 						try
 						{
-							int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", null);
-							int num2 = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", null);
-							this.gamebase_form.Location = new Point(num >> 16, num & 0xFFFF);
-							this.gamebase_form.Size = new Size(num2 >> 16, num2 & 0xFFFF);
+							int pos = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", null);
+							int size = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", null);
+							this.gamebase_form.Location = new Point(pos >> 16, pos & 0xFFFF);
+							this.gamebase_form.Size = new Size(size >> 16, size & 0xFFFF);
 						}
 						catch (Exception)
 						{
@@ -2587,10 +2572,10 @@ namespace Emu64_Net
 					{
 						try
 						{
-							int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", null);
-							int num2 = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", null);
-							this.gamebase_form.Location = new Point(num >> 16, num & 0xFFFF);
-							this.gamebase_form.Size = new Size(num2 >> 16, num2 & 0xFFFF);
+							int pos = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", null);
+							int size = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", null);
+							this.gamebase_form.Location = new Point(pos >> 16, pos & 0xFFFF);
+							this.gamebase_form.Size = new Size(size >> 16, size & 0xFFFF);
 						}
 						catch (Exception)
 						{
@@ -2606,10 +2591,10 @@ namespace Emu64_Net
 					{
 						try
 						{
-							int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", null);
-							int num2 = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", null);
-							this.gamebase_form.Location = new Point(num >> 16, num & 0xFFFF);
-							this.gamebase_form.Size = new Size(num2 >> 16, num2 & 0xFFFF);
+							int pos = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormPos", null);
+							int size = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GamebaseFormSize", null);
+							this.gamebase_form.Location = new Point(pos >> 16, pos & 0xFFFF);
+							this.gamebase_form.Size = new Size(size >> 16, size & 0xFFFF);
 						}
 						catch (Exception)
 						{
@@ -2621,9 +2606,7 @@ namespace Emu64_Net
 			}
 			else if (MessageBox.Show("Es wurde noch keine GameBase64 Datenbank oder das Locale Games Verzeichniss im Emu64 eingetragen.\nOhne diese Einstellungen kann die GameBase64 Funktion nicht genutzt werden.\nMöchten Sie die Einstellungen jetzt vornehmen?", "Emu64 Hinweis ...", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
-				Point location = this.Location;
-				Size size = this.Size;
-				this.setup_form = new SetupForm(this, size, location)
+				this.setup_form = new SetupForm(this, this.Size, this.Location)
 				{
 					SetupTab =
 					{
@@ -2632,17 +2615,14 @@ namespace Emu64_Net
 				};
 				this.setup_form.ShowDialog(this.Owner);
 				this.AfterSetup();
-				SetupForm setupForm = this.setup_form;
-				setupForm.Dispose();
+				this.setup_form.Dispose();
 			}
 		}
 
 		private void mSetupSel_Click(object sender, EventArgs e)
 		{
 			ToolStripMenuItem toolStripMenuItem = (ToolStripMenuItem)sender;
-			Point location = this.Location;
-			Size size = this.Size;
-			this.setup_form = new SetupForm(this, size, location);
+			this.setup_form = new SetupForm(this, this.Size, this.Location);
 			if (toolStripMenuItem.Text == "Emulation")
 			{
 				this.setup_form.SetupTab.SelectedIndex = 0;
@@ -2669,8 +2649,7 @@ namespace Emu64_Net
 			}
 			this.setup_form.ShowDialog(this.Owner);
 			this.AfterSetup();
-			SetupForm setupForm = this.setup_form;
-			setupForm.Dispose();
+			this.setup_form.Dispose();
 		}
 
 		private void mPalSetup_Click(object sender, EventArgs e)
@@ -2783,12 +2762,7 @@ namespace Emu64_Net
 			Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "AspectRatio", 1);
 			this.mAspectRatio.Checked = true;
 			this.aspectratio = true;
-			double num = (double)this.Width * this.heightRatio;
-			double num2 = this.widthRatio;
-			double num3 = num / num2;
-			int y = (int)num3 + this.ycorrect;
-			Size size = new Size(this.Width, y);
-			Size = size;
+			this.Size = new Size(this.Width, (int)(this.Width * this.heightRatio / this.widthRatio) + this.ycorrect);
 		}
 
 		private void mLastFensterPos_Click(object sender, EventArgs e)
@@ -2857,9 +2831,8 @@ namespace Emu64_Net
 		{
 			string fileName = string.Concat(this.ScreenshotPath, "\\Emu64_", string.Format("{0:D4}", this.ScreenshotCounter));
 			Module1.Screenshot(fileName, this.ScreenshotTyp);
-			int value = this.ScreenshotCounter + 1;
-			this.ScreenshotCounter = value;
-			Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "ScreenshotCounter", value);
+			this.ScreenshotCounter++;
+			Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "ScreenshotCounter", this.ScreenshotCounter);
 		}
 
 		private void UpdateWindowSize()

@@ -40,11 +40,9 @@ namespace Emu64_Net
             {
                 this.mStereoSIDTyp8580_Click(null, null);
             }
-            int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoIO", null);
-            num = num + 1 + 1695;
-            num *= 32;
-            Module1.SetStereoSidIO((ushort)num);
-            this.StatusLeiste_Stereo.ToolTipText = $"Zweiter SID liegt im IO Bereich: ${num:X4}";
+            int stereoSidAdresse = ((int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoIO", null) + 1696) * 32;
+            Module1.SetStereoSidIO((ushort)stereoSidAdresse);
+            this.StatusLeiste_Stereo.ToolTipText = $"Zweiter SID liegt im IO Bereich: ${stereoSidAdresse:X4}";
             if ((int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "StereoEnable", null) == 0)
             {
                 this.StatusLeiste_Stereo.Text = "Stereo SID: Aus";
@@ -81,10 +79,10 @@ namespace Emu64_Net
             this.SetToolTip_JoySwap(portA, portB);
 
             // ROM Set
-            string path = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null);
+            string emu64Path = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Emu64Path", null);
             string romset = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "Romset", null);
-            string path2 = path + "ROMSETS\\" + romset + "\\";
-            if (!Module1.LoadRoms(path2 + "kernal.rom", path2 + "basic.rom", path2 + "char.rom", path2 + "1541.rom"))
+            string romsetPath = emu64Path + "ROMSETS\\" + romset + "\\";
+            if (!Module1.LoadRoms(romsetPath + "kernal.rom", romsetPath + "basic.rom", romsetPath + "char.rom", romsetPath + "1541.rom"))
             {
                 MessageBox.Show("Fehler beim Laden der C64 Roms");
             }
@@ -153,11 +151,11 @@ namespace Emu64_Net
         {
             try
             {
-                int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", name + "Pos", null);
-                int num2 = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", name + "Size", null);
+                int pos = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", name + "Pos", null);
+                int size = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", name + "Size", null);
                 form.StartPosition = FormStartPosition.Manual;
-                form.Location = new Point(num >> 16, num & 0xFFFF);
-                form.Size = new Size(num2 >> 16, num2 & 0xFFFF);
+                form.Location = new Point(pos >> 16, pos & 0xFFFF);
+                form.Size = new Size(size >> 16, size & 0xFFFF);
             }
             catch (Exception)
             {
