@@ -22,77 +22,66 @@ namespace Emu64_Net
 
         public CRTForm(ToolStripStatusLabel CRTMessage)
         {
-            try {
-                //
-                // Required for Windows Form Designer support
-                //
-                InitializeComponent();
-                message = CRTMessage;
-                EFViewForm = new EasyFlashViewForm();
+            //
+            // Required for Windows Form Designer support
+            //
+            InitializeComponent();
+            message = CRTMessage;
+            EFViewForm = new EasyFlashViewForm();
 
-                string strAktCRTPath = null;
-                string strAktCRTFile = null;
-                try
+            string strAktCRTPath = null;
+            string strAktCRTFile = null;
+            try
+            {
+                strAktCRTPath = (string)Registry.GetValue(regPath, "AktCRTPath", 0);
+                strAktCRTFile = (string)Registry.GetValue(regPath, "AktCRTFile", 0);
+                // Zusätzliche Daten für Easyflash Jumper aus der Registry holen
+                EasyFlashJumper = (int)Registry.GetValue(regPath, "EasyFlashJumper", 0);
+            }
+            catch (Exception Exp)
+            {
+                System.Windows.Forms.MessageBox.Show("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", "Emu64 Fehler !!");
+            }
+            try
+            {
+                DriveListBox.Drive = strAktCRTPath;
+                DirListBox.Path = strAktCRTPath;
+                // Hier die Dateinamen suchen und selectieren
+                int iPos = FileListBox.FindString(strAktCRTFile);
+                if (iPos > -1)
                 {
-                    var objValue1 = Registry.GetValue(regPath, "AktCRTPath", 0);
-                    var objValue2 = Registry.GetValue(regPath, "AktCRTFile", 0);
-                    // Zusätzliche Daten für Easyflash Jumper aus der Registry holen
-                    var objValue3 = Registry.GetValue(regPath, "EasyFlashJumper", 0);
-                    strAktCRTPath = (string)objValue1;
-                    strAktCRTFile = (string)objValue2;
-                    EasyFlashJumper = (int)objValue3;
+                    MoreCRTInfo = true;
+                    FileListBox.SelectedIndex = iPos;        // Dadurch wird SetCRTInfo(sNewPath) ausgeführt
                 }
-                catch (Exception Exp)
+                else
                 {
-                    System.Windows.Forms.MessageBox.Show("Wichtige Emu64 Daten in der Registry fehlen !!\nBitte Installieren Sie Emu64 neu !", "Emu64 Fehler !!");
-                }
-                try
-                {
-                    DriveListBox.Drive = strAktCRTPath;
-                    DirListBox.Path = strAktCRTPath;
-                    // Hier die Dateinamen suchen und selectieren
-                    int iPos = (int)FileListBox.FindString(strAktCRTFile);
-                    if (iPos > -1)
-                    {
-                        MoreCRTInfo = true;
-                        FileListBox.SelectedIndex = iPos;        // Dadurch wird SetCRTInfo(sNewPath) ausgeführt
-                    }
-                    else
-                    {
-                        CRTLayout.ColumnStyles[2].Width = 0;
-                        Width = Width - 200;
-                        MoreCRTInfo = false;
-                    }
-                }
-                catch
-                {
-                    DriveListBox.Drive = "c:\\";
-                    DirListBox.Path = "c:\\";
-                    FileListBox.SelectedItem = "";
                     CRTLayout.ColumnStyles[2].Width = 0;
                     Width = Width - 200;
                     MoreCRTInfo = false;
                 }
-                viewtyp = 0;
-                SetViewing(viewtyp);
-                // Easyflash Jumper Einstellung einstellen
-                if (EasyFlashJumper == 0)
-                {
-                    EFCrtBoot.Checked = true;
-                    SetEasyFlashJumper(false);
-                }
-                else
-                {
-                    EFC64Boot.Checked = true;
-                    SetEasyFlashJumper(true);
-                }
-            } finally
-            {
             }
-        }
-
-        static CRTForm()
-        {
+            catch
+            {
+                DriveListBox.Drive = "c:\\";
+                DirListBox.Path = "c:\\";
+                FileListBox.SelectedItem = "";
+                CRTLayout.ColumnStyles[2].Width = 0;
+                Width = Width - 200;
+                MoreCRTInfo = false;
+            }
+            viewtyp = 0;
+            SetViewing(viewtyp);
+            // Easyflash Jumper Einstellung einstellen
+            if (EasyFlashJumper == 0)
+            {
+                EFCrtBoot.Checked = true;
+                SetEasyFlashJumper(false);
+            }
+            else
+            {
+                EFC64Boot.Checked = true;
+                SetEasyFlashJumper(true);
+            }
         }
 
         int viewtyp;
@@ -122,7 +111,7 @@ namespace Emu64_Net
         private Button NewEasyFlash;
         public static string filename; // Für die Lese / Schreibroutinen wichtig
 
-        private void destructor()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -133,12 +122,12 @@ namespace Emu64_Net
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-        override protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        override protected void Dispose(bool disposing)
         {
             if (disposing)
             {
 				try {
-					destructor();
+					DisposeComponents();
 				}
 				finally
 				{
@@ -744,7 +733,7 @@ namespace Emu64_Net
         {
             Registry.SetValue(regPath, "AktCRTPath", FileListBox.Path);
             Registry.SetValue(regPath, "AktCRTFile", FileListBox.FileName);
-            SetCRTInfo((string)(FileListBox.Path + "\\" + FileListBox.FileName));
+            SetCRTInfo(FileListBox.Path + "\\" + FileListBox.FileName);
         }
 
         private void FileListBox_DoubleClick(object sender, EventArgs e)

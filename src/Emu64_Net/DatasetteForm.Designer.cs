@@ -392,7 +392,7 @@ namespace Emu64_Net
 			
 			int M, S;
 			int CNT = Module1.GetDatasetteCounter();
-			S = (int) (CNT / 10);
+			S = CNT / 10;
 			M = S;
 			if (CNT - S * 10 >= 5)
 				M = M + 1;

@@ -38,15 +38,13 @@ namespace Emu64_Net
             try
             {
                 int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALSaturation", null);
-                bool flag = num == this.Saturation.Value;
-                if (flag)
+                if (num == this.Saturation.Value)
                 {
                     Module1.SetPalSaturation((byte)this.Saturation.Value);
                 }
                 this.Saturation.Value = num;
                 num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALHelligkeit", null);
-                bool flag2 = num == this.Helligkeit.Value;
-                if (flag2)
+                if (num == this.Helligkeit.Value)
                 {
                     Module1.SetPalHelligkeit(this.Helligkeit.Value + 50);
                 }
@@ -58,29 +56,25 @@ namespace Emu64_Net
                 }
                 this.Kontrast.Value = num;
                 num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALBlurY", null);
-                bool flag3 = num == this.HoBlurWY.Value;
-                if (flag3)
+                if (num == this.HoBlurWY.Value)
                 {
                     Module1.SetPalHorizontalBlurY(this.HoBlurWY.Value);
                 }
                 this.HoBlurWY.Value = num;
                 num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALBlurUV", null);
-                bool flag4 = num == this.HoBlurW.Value;
-                if (flag4)
+                if (num == this.HoBlurW.Value)
                 {
                     Module1.SetPalHorizontalBlurUV(this.HoBlurW.Value);
                 }
                 this.HoBlurW.Value = num;
                 num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALOffset", null);
-                bool flag5 = num == this.PALOffset.Value;
-                if (flag5)
+                if (num == this.PALOffset.Value)
                 {
                     Module1.SetPalPhaseAltLineOffset(this.PALOffset.Value);
                 }
                 this.PALOffset.Value = num;
                 num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALScanline", null);
-                bool flag6 = num == this.Scanline.Value;
-                if (flag6)
+                if (num == this.Scanline.Value)
                 {
                     Module1.SetPalScanline(this.Scanline.Value);
                 }
@@ -389,7 +383,7 @@ namespace Emu64_Net
 
         private void PALOffset_ValueChanged(object sender, EventArgs e)
         {
-            float num = (float)(this.PALOffset.Value - 1000) * 0.045f;
+            float num = (this.PALOffset.Value - 1000) * 0.045f;
             this.PALOffsetOut.Text = string.Format("{0}°", num.ToString());
             Module1.SetPalPhaseAltLineOffset(this.PALOffset.Value);
             Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALOffset", this.PALOffset.Value);
@@ -450,15 +444,13 @@ namespace Emu64_Net
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 try
                 {
-                    IContainer container = this.components;
-                    if (container != null)
+                    if (this.components != null)
                     {
-                        container.Dispose();
+                        this.components.Dispose();
                     }
                 }
                 finally

@@ -32,10 +32,9 @@ namespace Emu64_Net
 
         private void DisposeComponents()
         {
-            IContainer container = components;
-            if (container != null)
+            if (components != null)
             {
-                container.Dispose();
+                components.Dispose();
             }
         }
 
