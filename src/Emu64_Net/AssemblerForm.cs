@@ -25,10 +25,8 @@ namespace Emu64_Net
         public unsafe AssemblerForm()
         {
             this.InitializeComponent();
-            ASM.AssemblerOutDelegate assemblerOutDelegate = this.AssemblerOutProc;
-            this.AssemblerOut = assemblerOutDelegate;
-            IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(assemblerOutDelegate);
-            Module1.ass_init(functionPointerForDelegate.ToPointer());
+            this.AssemblerOut = this.AssemblerOutProc;
+            Module1.ass_init(Marshal.GetFunctionPointerForDelegate(this.AssemblerOut).ToPointer());
         }
 
         protected override void Dispose(bool disposing)

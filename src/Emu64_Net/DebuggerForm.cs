@@ -36,12 +36,10 @@ namespace Emu64_Net
         public DebuggerForm()
         {
             this.InitializeComponent();
-            C64.AnimationRefreshDelegate animationRefreshDelegate = this.AnimationRefreshProc;
-            this.AnimationRefresh = animationRefreshDelegate;
-            IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(animationRefreshDelegate);
+            this.AnimationRefresh = this.AnimationRefreshProc;
             unsafe
             {
-                Module1.SetAnimationRefreshProc(functionPointerForDelegate.ToPointer());
+                Module1.SetAnimationRefreshProc(Marshal.GetFunctionPointerForDelegate(this.AnimationRefresh).ToPointer());
             }
             Module1.SetDebugAnimSpeed(this.AnimSpeed.Value);
         }

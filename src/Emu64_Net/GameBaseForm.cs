@@ -29,11 +29,11 @@ namespace Emu64_Net
         public GameBaseForm()
         {
             this.InitializeComponent();
-            string text;
+            string dbFile;
             // fehlt ein Wert, gibt GetValue die 0 zurück und der Cast wirft
             try
             {
-                text = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseDB", 0);
+                dbFile = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseDB", 0);
                 this.ScreensPath = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GameBaseScreens", 0);
                 this.GamesPath = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "GB64GameDownloadLocal", 0);
             }
@@ -43,7 +43,7 @@ namespace Emu64_Net
                 return;
             }
             // Access ODBC Treiber (Dbq=); Database= nimmt ein Treiber, der die Datei so erwartet (z.B. SQLite ODBC)
-            OdbcConnection connection = new OdbcConnection("Driver={Microsoft Access Driver (*.mdb)};Dbq=" + text + ";Database=" + text + ";");
+            OdbcConnection connection = new OdbcConnection("Driver={Microsoft Access Driver (*.mdb)};Dbq=" + dbFile + ";Database=" + dbFile + ";");
             try
             {
                 connection.Open();
@@ -165,9 +165,9 @@ namespace Emu64_Net
             {
                 image.Dispose();
             }
-            string text = this.ScreenshotFiles[this.GameList.SelectedIndex];
-            string path = Path.Combine(this.ScreensPath, text);
-            if (text != "" && File.Exists(path))
+            string screenshotFile = this.ScreenshotFiles[this.GameList.SelectedIndex];
+            string path = Path.Combine(this.ScreensPath, screenshotFile);
+            if (screenshotFile != "" && File.Exists(path))
             {
                 try
                 {

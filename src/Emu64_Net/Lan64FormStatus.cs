@@ -33,9 +33,9 @@ namespace Emu64_Net
         {
             Button[] led_out = { LedOut0, LedOut1, LedOut2, LedOut3, LedOut4 };
             Button[] led_in = { LedIn0, LedIn1, LedIn2 };
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < led_out.Length; i++)
                 led_out[i].ImageIndex = (lan64->OutLeitungen >> i) & 1;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < led_in.Length; i++)
                 led_in[i].ImageIndex = (lan64->InLeitungen >> i) & 1;
             switch (lan64->Status)
             {
