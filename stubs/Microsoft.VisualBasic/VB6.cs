@@ -11,7 +11,7 @@ namespace Microsoft.VisualBasic.Compatibility.VB6
 {
     public class DriveListBox : ComboBox
     {
-        string raised;
+        string lastRaisedText;
 
         public DriveListBox()
         {
@@ -37,12 +37,12 @@ namespace Microsoft.VisualBasic.Compatibility.VB6
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (Text != raised) OnTextChanged(EventArgs.Empty);
+            if (Text != lastRaisedText) OnTextChanged(EventArgs.Empty);
         }
 
         protected override void OnTextChanged(EventArgs e)
         {
-            raised = Text;
+            lastRaisedText = Text;
             base.OnTextChanged(e);
         }
     }
@@ -96,7 +96,6 @@ namespace Microsoft.VisualBasic.Compatibility.VB6
         public string FileName
         {
             get { return SelectedIndex < 0 ? "" : (string)SelectedItem; }
-            set { SelectedItem = value; }
         }
 
         void Refill()

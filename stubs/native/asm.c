@@ -16,7 +16,7 @@ EXPORT char *GetModulName(void) { return strdup("Cross Assembler (Stand-in, 64ta
 EXPORT char *GetModulVersion(void) { return strdup("4.30"); }
 EXPORT char *GetModulRelease(void) { return strdup("Stand-in"); }
 
-EXPORT void ass_init(void *arp) { AssemblerOut = (void (*)(const char *))arp; }
+EXPORT void ass_init(void *out) { AssemblerOut = (void (*)(const char *))out; }
 EXPORT void ass_release(void) { AssemblerOut = NULL; }
 
 /* 64tass --cbm-prg assembles the source into a PRG (load address + bytes); its messages go line by

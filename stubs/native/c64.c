@@ -9,6 +9,9 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <pthread.h>
+#include <unistd.h>
+#include <time.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -399,7 +402,7 @@ EXPORT int SetJoyB(int Nummer)
 static char sid_file[4096];
 static int sid_song = -1;
 
-static unsigned short sid_word(const unsigned char *p) { return (unsigned short)((p[0] << 8) | p[1]); }
+static unsigned short sid_word(const unsigned char *p) { return (p[0] << 8) | p[1]; }
 
 /* the PSID/RSID header (big-endian words, 32-byte texts); 0 = ok, 1 = can't read, 2 = no PSID/RSID */
 EXPORT int LoadSID(const char* filename, PSID_STRUCT* psid)
@@ -422,7 +425,7 @@ EXPORT int LoadSID(const char* filename, PSID_STRUCT* psid)
     psid->DatenGroesse = (int)(len - offset);
     /* load address 0: the data's first two bytes (low, high) are it */
     if (psid->LoadAdresse == 0) {
-        psid->LoadAdresse = (unsigned short)(data[offset] | (data[offset + 1] << 8));
+        psid->LoadAdresse = data[offset] | (data[offset + 1] << 8);
         psid->DatenGroesse -= 2;
     }
     strncpy(sid_file, filename, sizeof sid_file - 1);
@@ -584,10 +587,10 @@ EXPORT int LoadDiskImage(const char* filename)
         unsigned char *g64 = d64_image;
         d64_image = calloc(174848, 1);
         d64_tracks = 35;
-        i = g64_read(g64, d64_len);
+        int ok = g64_read(g64, d64_len);
         free(g64);
         d64_len = 174848;
-        if (!i) { UnLoadDiskImage(); return 0; }
+        if (!ok) { UnLoadDiskImage(); return 0; }
     }
     else if (d64_len == 174848 || d64_len == 175531) d64_tracks = 35;
     else if (d64_len == 196608 || d64_len == 197376) d64_tracks = 40;
@@ -790,8 +793,6 @@ EXPORT unsigned char* GetCRTRomBank2Pointer(void)
 { return EasyFlashRomH; }
 
 /* ==================== DEBUGGER, SPEED, SID DUMP ==================== */
-#include <pthread.h>
-#include <unistd.h>
 
 static volatile int DebugAnimation;
 static int DebugAnimSpeed = 10;          /* refreshes per second */
@@ -839,8 +840,8 @@ EXPORT void SetDebugAnimSpeed(int speed)
 EXPORT void SetAnimationRefreshProc(void* arp)
 { AnimationRefreshProc = (void (*)(void))arp; }
 
-EXPORT void SetEmuSpeed(int frameskip)
-{ EmuSpeed = frameskip; }
+EXPORT void SetEmuSpeed(int percent)
+{ EmuSpeed = percent; }
 
 /* a SID dump file: its header; no SID is emulated, so no register writes follow it */
 EXPORT int SidDumpStart(const char* filename)
@@ -858,8 +859,6 @@ EXPORT void SidDumpStop(void)
 }
 
 /* ==================== DATASETTE, KEYBOARD ==================== */
-
-#include <time.h>
 
 /* The tape runs in tape time: the sum of the TAP pulse lengths in C64 cycles (PAL clock).
    While play, rewind or fast forward is on (the key pressed last counts, as the front end leaves

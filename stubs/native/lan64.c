@@ -109,7 +109,7 @@ EXPORT int Lan64EasyTrans(const char *filename, int del)
     SendLen = ftell(f);
     fseek(f, 0, SEEK_SET);
     SendData = malloc(SendLen > 0 ? SendLen : 1);
-    SendLen = (long)fread(SendData, 1, SendLen, f);
+    SendLen = fread(SendData, 1, SendLen, f);
     fclose(f);
     if (del) remove(path);
     Lan64->Status = 1;
