@@ -37,48 +37,48 @@ namespace Emu64_Net
             this.InitializeComponent();
             try
             {
-                int num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALSaturation", null);
-                if (num == this.Saturation.Value)
+                int wert = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALSaturation", null);
+                if (wert == this.Saturation.Value)
                 {
                     Module1.SetPalSaturation((byte)this.Saturation.Value);
                 }
-                this.Saturation.Value = num;
-                num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALHelligkeit", null);
-                if (num == this.Helligkeit.Value)
+                this.Saturation.Value = wert;
+                wert = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALHelligkeit", null);
+                if (wert == this.Helligkeit.Value)
                 {
                     Module1.SetPalHelligkeit(this.Helligkeit.Value + 50);
                 }
-                this.Helligkeit.Value = num;
-                num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALKontrast", null);
-                if (num == this.Kontrast.Value)
+                this.Helligkeit.Value = wert;
+                wert = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALKontrast", null);
+                if (wert == this.Kontrast.Value)
                 {
                     Module1.SetPalKontrast(this.Kontrast.Value);
                 }
-                this.Kontrast.Value = num;
-                num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALBlurY", null);
-                if (num == this.HoBlurWY.Value)
+                this.Kontrast.Value = wert;
+                wert = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALBlurY", null);
+                if (wert == this.HoBlurWY.Value)
                 {
                     Module1.SetPalHorizontalBlurY(this.HoBlurWY.Value);
                 }
-                this.HoBlurWY.Value = num;
-                num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALBlurUV", null);
-                if (num == this.HoBlurW.Value)
+                this.HoBlurWY.Value = wert;
+                wert = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALBlurUV", null);
+                if (wert == this.HoBlurW.Value)
                 {
                     Module1.SetPalHorizontalBlurUV(this.HoBlurW.Value);
                 }
-                this.HoBlurW.Value = num;
-                num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALOffset", null);
-                if (num == this.PALOffset.Value)
+                this.HoBlurW.Value = wert;
+                wert = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALOffset", null);
+                if (wert == this.PALOffset.Value)
                 {
                     Module1.SetPalPhaseAltLineOffset(this.PALOffset.Value);
                 }
-                this.PALOffset.Value = num;
-                num = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALScanline", null);
-                if (num == this.Scanline.Value)
+                this.PALOffset.Value = wert;
+                wert = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALScanline", null);
+                if (wert == this.Scanline.Value)
                 {
                     Module1.SetPalScanline(this.Scanline.Value);
                 }
-                this.Scanline.Value = num;
+                this.Scanline.Value = wert;
             }
             catch (Exception)
             {
@@ -383,8 +383,8 @@ namespace Emu64_Net
 
         private void PALOffset_ValueChanged(object sender, EventArgs e)
         {
-            float num = (this.PALOffset.Value - 1000) * 0.045f;
-            this.PALOffsetOut.Text = string.Format("{0}°", num.ToString());
+            float grad = (this.PALOffset.Value - 1000) * 0.045f;
+            this.PALOffsetOut.Text = string.Format("{0}°", grad.ToString());
             Module1.SetPalPhaseAltLineOffset(this.PALOffset.Value);
             Registry.SetValue("HKEY_CURRENT_USER\\Software\\PELTEREL\\Emu64", "PALOffset", this.PALOffset.Value);
         }
